@@ -289,11 +289,11 @@ static class BoardServer
 
 	static string noName(string board) { return setting(board, "BBS_NONAME_NAME") ?? "名無しさん"; }
 
-	// The search page: thread titles of the 2ch-style boards that hold the word.
+	// The search page (EUC-JP): thread titles of the 2ch-style boards that hold the word.
 	static Res search(Req r)
 	{
 		string word = "";
-		foreach (Encoding e in new[] { sjis, euc, Encoding.UTF8 }) {
+		foreach (Encoding e in new[] { euc, sjis, Encoding.UTF8 }) {
 			NameValueCollection q = HttpUtility.ParseQueryString(r.query.TrimStart('?'), e);
 			foreach (string k in q.AllKeys) if (k != null && q[k].Length > 0 && !q[k].Contains("\uFFFD") && k.ToUpper() != "COUNT" && k.ToUpper() != "TYPE" && k.ToUpper() != "BBS") { word = q[k]; break; }
 			if (word != "") break;
@@ -314,6 +314,6 @@ static class BoardServer
 			}
 		}
 		sb.Append("</dl>\n</body></html>\n");
-		return text(200, sb.ToString(), sjis);
+		return text(200, sb.ToString(), euc);
 	}
 }

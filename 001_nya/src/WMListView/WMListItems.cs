@@ -161,6 +161,13 @@ namespace WMListView
         /// Returns null when index is at or past Count. A negative index still throws from
         /// ArrayList.
         /// </summary>
+        // Item(int) の名前が既にあるので、インデクサーは別名で出す
+        [System.Runtime.CompilerServices.IndexerName("ListItem")]
+        public WMListItem this[int index]
+        {
+            get { return (WMListItem)listitemPool[index]; }
+        }
+
         public WMListItem Item(int index)
         {
             if (listitemPool.Count > index)

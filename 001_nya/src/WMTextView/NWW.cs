@@ -1,6 +1,5 @@
 using System;
 using Microsoft.WindowsCE.Forms;
-using OpenNETCF.Drawing;
 using System.Windows.Forms;
 
 namespace WMTextView

@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using System.Threading;
 using ICSharpCode.SharpZipLib.Zip;
 using OpenNETCF.Drawing.Imaging;
-using OpenNETCF.Drawing;
-using OpenNETCF.UnsafeNative;
 
 namespace nya
 {

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using Microsoft.WindowsCE.Forms;
 
-using OpenNETCF.Drawing;
 using ICSharpCode.SharpZipLib.Zip;
 
 

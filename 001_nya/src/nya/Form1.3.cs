@@ -3,7 +3,6 @@ using System.Timers;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
-using OpenNETCF.Drawing;
 using OpenNETCF.Drawing.Imaging;
 using ICSharpCode.SharpZipLib.Zip;
 using Microsoft.VisualBasic;
@@ -254,7 +253,7 @@ namespace nya
                 {
                     textViewerRFF(false);
                 }
-                tabButtons[tabSelectIndex].BackColor = System.Drawing.SystemColors.Control;
+                if (tabSelectIndex >= 0) tabButtons[tabSelectIndex].BackColor = System.Drawing.SystemColors.Control;
             }
 			tabSelectIndexBak = tabSelectIndex ;
 			tabSelectIndex = index;
@@ -531,7 +530,7 @@ namespace nya
                                 s = "投稿 @[" + textBox6.Text + "] #[sage]" ;
 							else
                                 s = "投稿 @[" + textBox6.Text + "] #[" + textBox3.Text + "]";
-							for(int i=0;i<menuItemContentsChgTbl[0].Length;i++)
+							for(int i=0;i<menuItemContentsChgTbl[0].Count;i++)
 							{
 								menuItemContentsChgTbl[0][i].Text = s;
 							}
@@ -787,7 +786,7 @@ namespace nya
                                     s = "投稿 @[" + textBox6.Text + "] #[sage]";
                                 else
                                     s = "投稿 @[" + textBox6.Text + "] #[" + textBox3.Text + "]";
-                                for (int i = 0; i < menuItemContentsChgTbl[0].Length; i++)
+                                for (int i = 0; i < menuItemContentsChgTbl[0].Count; i++)
                                 {
                                     menuItemContentsChgTbl[0][i].Text = s;
                                 }

@@ -10,7 +10,7 @@ namespace nya
     using System.Text.RegularExpressions;
     using System.Threading;
     using System.Windows.Forms;
-    using typeset;
+    using static typeset;
     using WMListView;
     using WMTextView;
 

@@ -1,7 +1,6 @@
 using System;
 using OpenNETCF.Windows.Forms;
 using System.Windows.Forms;
-using OpenNETCF.WindowsCE.Forms;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Drawing;
 using Microsoft.VisualBasic;
@@ -460,7 +459,7 @@ namespace nya
 						// focus.
 						if (wmListViewX4.selectIndex>0)
 						{
-							BBS.okiniiriDb.add("板",((DB.BoardData)wmListViewX4.Data[wmListViewX4.selectIndex-1]).tag);
+							BBS.okiniiriDb.add("板",(DB.CategoryData)wmListViewX4.Data[wmListViewX4.selectIndex-1].tag);
 							BBS.okiniiriDb.save();
 							viewOkiniList();
 							wmListViewX4.Focus();
@@ -473,7 +472,7 @@ namespace nya
 					{
 						if (wmListViewX1.selectIndex>0)
 						{
-							BBS.okiniiriDb.add("おきにいり",((DB.TopicData)wmListViewX1.Data[wmListViewX1.selectIndex-1]).tag);
+							BBS.okiniiriDb.add("おきにいり",(DB.TopicData)wmListViewX1.Data[wmListViewX1.selectIndex-1].tag);
 							BBS.okiniiriDb.save();
 							viewOkiniList();
 							wmListViewX1.Focus();

@@ -5,11 +5,10 @@ using System.Windows.Forms;
 using System.Threading;
 using System.Runtime.InteropServices;
 using Microsoft.WindowsCE.Forms;
-using OpenNETCF.Drawing;
 using OpenNETCF.Drawing.Imaging;
 using ICSharpCode.SharpZipLib.Zip;
-using nya.typeset;
-using nya.http;
+using static nya.typeset;
+using static nya.http;
 
 namespace nya {
     public partial class Form1 : Form {

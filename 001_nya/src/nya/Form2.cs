@@ -474,6 +474,7 @@ namespace nya
 			// to this window.
 			folderSel fs=new folderSel();
 			DialogResult dr = fs.ShowDialog();
+			if (dr == DialogResult.OK && UCSET01 != null) UCSET01.textBox3.Text = fs.selPath;
 			fs.Dispose();
 			this.Activate();
 		}

@@ -2,8 +2,6 @@ using System;
 using System.IO;
 using System.Drawing;
 using System.Drawing.Imaging;
-using OpenNETCF.Runtime.InteropServices.ComTypes;
-using OpenNETCF.Drawing;
 using OpenNETCF.Drawing.Imaging;
 
 namespace nya {

@@ -12,10 +12,8 @@ using System.Threading;
 using System.Windows.Forms;
 
 using OpenNETCF.Windows.Forms;
-using OpenNETCF.IO;
 
 using System.Drawing;
-using OpenNETCF.Drawing;
 using OpenNETCF.Drawing.Imaging;
 
 using System.Collections.Generic;

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Collections;
 using System.Diagnostics;
 using System.Windows.Forms;
+using WMListView;
 
 namespace nya
 {

@@ -1,0 +1,60 @@
+// Stand-in for the OpenNETCF Smart Device Framework / Compact Framework device library, which no
+// registry serves: OpenNETCF.Windows.Forms.NativeWindow and the Compact Framework's
+// Microsoft.WindowsCE.Forms (Message, InputMode, InputModeEditor). Only the members nya calls;
+// the work is handed on to desktop Windows Forms.
+using System.Windows.Forms;
+
+namespace OpenNETCF.Windows.Forms
+{
+    // Subclasses a window: every message of the assigned handle passes through the Compact
+    // Framework style WndProc below, and base.WndProc hands it on to the window's own handling.
+    public class NativeWindow : System.Windows.Forms.NativeWindow
+    {
+        protected override void WndProc(ref System.Windows.Forms.Message m)
+        {
+            Microsoft.WindowsCE.Forms.Message ce = Microsoft.WindowsCE.Forms.Message.Create(m.HWnd, m.Msg, m.WParam, m.LParam);
+            ce.Result = m.Result;
+            WndProc(ref ce);
+            m.Result = ce.Result;
+        }
+
+        protected virtual void WndProc(ref Microsoft.WindowsCE.Forms.Message m)
+        {
+            System.Windows.Forms.Message w = System.Windows.Forms.Message.Create(m.HWnd, m.Msg, m.WParam, m.LParam);
+            w.Result = m.Result;
+            DefWndProc(ref w);
+            m.Result = w.Result;
+        }
+    }
+}
+
+namespace Microsoft.WindowsCE.Forms
+{
+    public struct Message
+    {
+        public System.IntPtr HWnd { get; set; }
+        public int Msg { get; set; }
+        public System.IntPtr WParam { get; set; }
+        public System.IntPtr LParam { get; set; }
+        public System.IntPtr Result { get; set; }
+
+        public static Message Create(System.IntPtr hWnd, int msg, System.IntPtr wparam, System.IntPtr lparam)
+        {
+            Message m = new Message();
+            m.HWnd = hWnd; m.Msg = msg; m.WParam = wparam; m.LParam = lparam;
+            return m;
+        }
+    }
+
+    public enum InputMode { Default, Numeric }
+
+    public static class InputModeEditor
+    {
+        // The device's input mode of a box becomes the desktop IME mode: numeric input wants
+        // half-width alphanumerics, Default leaves the IME alone.
+        public static void SetInputMode(Control control, InputMode mode)
+        {
+            control.ImeMode = mode == InputMode.Numeric ? ImeMode.Alpha : ImeMode.NoControl;
+        }
+    }
+}
