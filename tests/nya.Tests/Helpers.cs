@@ -9,6 +9,28 @@ namespace nya.Tests
 {
 	static class Helpers
 	{
+		const System.Reflection.BindingFlags all = System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Static;
+
+		// The program's own members, private ones too, as its handlers reach them.
+		public static T get<T>(object o, string name)
+		{
+			System.Type t = o as System.Type ?? o.GetType();
+			var f = t.GetField(name, all);
+			if (f != null) return (T)f.GetValue(o is System.Type ? null : o);
+			return (T)t.GetProperty(name, all).GetValue(o is System.Type ? null : o, null);
+		}
+
+		public static object call(object o, string name, params object[] args)
+		{
+			System.Type t = o as System.Type ?? o.GetType();
+			foreach (var m in t.GetMethods(all))
+				if (m.Name == name && m.GetParameters().Length == args.Length) {
+					try { return m.Invoke(o is System.Type ? null : o, args); }
+					catch (System.Reflection.TargetInvocationException e) { throw e.InnerException; }
+				}
+			throw new MissingMethodException(t.Name, name);
+		}
+
 		public static int freePort()
 		{
 			TcpListener t = new TcpListener(IPAddress.Loopback, 0);
@@ -23,6 +45,23 @@ namespace nya.Tests
 			string d = Path.Combine(Path.GetTempPath(), "nyatest_" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(d);
 			return d;
+		}
+
+		public static void copyDir(string from, string to)
+		{
+			foreach (string d in Directory.GetDirectories(from, "*", SearchOption.AllDirectories)) Directory.CreateDirectory(to + d.Substring(from.Length));
+			foreach (string f in Directory.GetFiles(from, "*", SearchOption.AllDirectories)) File.Copy(f, to + f.Substring(from.Length), true);
+		}
+
+		// Waits until the condition holds (what the program does runs on its own threads).
+		public static void waitFor(Func<bool> cond, int seconds)
+		{
+			DateTime until = DateTime.Now.AddSeconds(seconds);
+			while (true) {
+				try { if (cond()) return; } catch (Exception) { }
+				if (DateTime.Now > until) throw new TimeoutException("condition not met in " + seconds + " s");
+				System.Threading.Thread.Sleep(100);
+			}
 		}
 
 		public static List<Form> openForms()

@@ -33,6 +33,7 @@ namespace WMListView
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove{mouseWheelHandler-= value;}
 		}
+		public event EventHandler MouseDoubleClick;
 		IntPtr handle;
 		public NWW(System.IntPtr handle)
 		{
@@ -64,6 +65,13 @@ namespace WMListView
 					{
 						this.mouseWheelHandler(this, new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.None,0,x,y,x));
 					}
+					break;
+				case WM_LBUTTONDBLCLK:
+					if (this.MouseDoubleClick != null)
+					{
+						this.MouseDoubleClick(this, EventArgs.Empty);
+					}
+					base.WndProc (ref m);
 					break;
 				default:
 					// Only messages other than move and wheel reach default handling; those two

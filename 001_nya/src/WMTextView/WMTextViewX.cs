@@ -165,13 +165,11 @@ namespace WMTextView
 		private int autoScrollSpeed = 250;
 		private int entCount = 0;
 		private Font viewFont = null;			// 表示倍率変更時のフォント
-		private Font popupFont = new Font("Tahoma", 8F, FontStyle.Regular);
 		private SolidBrush[] brushes = new SolidBrush[20];
 		private List<string> dlRequested = new List<string>();
 		private List<KeyValuePair<Rectangle, string>> picRects = new List<KeyValuePair<Rectangle, string>>();	// 描いたサムネイル
+		private List<Bitmap> picBmps = new List<Bitmap>();
 		private static Regex urlRx = new Regex(@"(sh|h)?t?tps?://[!-~]+");
-		private static Regex ancRx = new Regex(@"(>>|＞＞|≫|>|＞)([0-9０-９]+([-ｰ－][0-9０-９]+)?(,[0-9]+([-ｰ][0-9]+)?)*)");
-		private static Regex idRx = new Regex(@"ID:([^ 　\s\x00-\x1f]+)");
 		private static Regex imgRx = new Regex(@"\.(jpe?g|png|gif|bmp)$", RegexOptions.IgnoreCase);
 		#endregion
 
@@ -223,7 +221,6 @@ namespace WMTextView
 
 		public void setPopupFontSize(Font font)
 		{
-			popupFont = font;
 			textBox2.Font = font;
 		}
 
@@ -245,16 +242,22 @@ namespace WMTextView
 		public int ViewLine
 		{
 			get { return viewLine + 1; }
-			set { setViewLine(value - 1); reDraw(); }
+			set { setViewLine(value - 1, LastLine); reDraw(); }
 		}
 		/// <summary>先頭表示行 (1 origin) を再描画せずに設定する</summary>
 		public int ViewLineWO
 		{
-			set { setViewLine(value - 1); }
+			set { setViewLine(value - 1, LastLine); }
 		}
+		private int LastLine { get { return Math.Max(0, Math.Min(MaxLine, lineTbl.Count) - 1); } }
 		private void setViewLine(int l)
 		{
-			if (l > MaxViewLine) l = MaxViewLine;
+			setViewLine(l, MaxViewLine);
+		}
+		/// <summary>先頭行を設定する。レス・検索へのジャンプは max に最終行を渡し、そのレスを先頭に出せる。</summary>
+		private void setViewLine(int l, int max)
+		{
+			if (l > max) l = max;
 			if (l < 0) l = 0;
 			viewLine = l;
 			printScrollBar();
@@ -320,7 +323,7 @@ namespace WMTextView
 				int blk = resNoToBlock(value);
 				if (blk >= jumpTbl.Count) blk = jumpTbl.Count - 1;
 				if (blk < 0) return;
-				setViewLine(jumpTbl[blk]);
+				setViewLine(jumpTbl[blk], LastLine);
 				reDraw();
 			}
 		}
@@ -361,14 +364,14 @@ namespace WMTextView
 		public void setMaxLine(int max)
 		{
 			MaxLine = max;
-			if (viewLine > MaxViewLine) viewLine = MaxViewLine;
+			if (viewLine > LastLine) viewLine = LastLine;
 			printScrollBar();
 		}
 		/// <summary>行数と先頭表示行 (1 origin) をまとめて設定</summary>
 		public void setMaxLine(int max, int line)
 		{
 			MaxLine = max;
-			setViewLine(line - 1);
+			setViewLine(line - 1, LastLine);
 		}
 
 		private void printScrollBar()
@@ -406,7 +409,7 @@ namespace WMTextView
 		private bool scrollLines(int n)
 		{
 			int old = viewLine;
-			setViewLine(viewLine + n);
+			setViewLine(viewLine + n, Math.Max(MaxViewLine, viewLine));
 			if (old == viewLine) return false;
 			reDraw();
 			return true;
@@ -431,7 +434,7 @@ namespace WMTextView
 		public void viewBlockF()
 		{
 			int blk = blockOfLine(viewLine) + 1;
-			if (blk < jumpTbl.Count) { setViewLine(jumpTbl[blk]); reDraw(); }
+			if (blk < jumpTbl.Count) { setViewLine(jumpTbl[blk], LastLine); reDraw(); }
 			else viewBottom();
 		}
 		/// <summary>前のレスの先頭へ（レス途中ならそのレスの先頭へ）</summary>
@@ -439,7 +442,7 @@ namespace WMTextView
 		{
 			int blk = blockOfLine(viewLine);
 			if (blk >= 0 && jumpTbl[blk] == viewLine) blk--;
-			if (blk >= 0) { setViewLine(jumpTbl[blk]); reDraw(); }
+			if (blk >= 0) { setViewLine(jumpTbl[blk], LastLine); reDraw(); }
 			else viewTop();
 		}
 		/// <summary>横スクロール（AA など幅を超える行）</summary>
@@ -525,9 +528,9 @@ namespace WMTextView
 			pictureBox1.Invalidate();
 		}
 
-		private Color colorOf(int type)
+		private SolidBrush brushOf(int type)
 		{
-			return (type >= 2 && type < 18) ? empColor[type] : empColor[1];
+			return brushes[(type >= 2 && type < 18) ? type : 1];
 		}
 
 		private void drawView()
@@ -542,8 +545,12 @@ namespace WMTextView
 				int y = infoH;
 				List<string> dl = new List<string>();
 				picRects.Clear();
+				picBmps.Clear();
 				for (int i = viewLine; i < n && y < h; i++, y += lineH)
 					drawLine(g, i, y, w, dl);
+				// サムネイルは本文の上に重ねる
+				for (int k = 0; k < picRects.Count; k++)
+					g.DrawImage(picBmps[k], picRects[k].Key, new Rectangle(0, 0, picBmps[k].Width, picBmps[k].Height), GraphicsUnit.Pixel);
 
 				// 既読マーカー: 前回読んだレスの次のレスの頭に線を引く
 				if (priintReadMarker && readPosBak > 0 && (resNumCvTbl == null || resNumCvTbl.Count == 0) && readPosBak < jumpTbl.Count)
@@ -584,44 +591,41 @@ namespace WMTextView
 			}
 		}
 
-		/// <summary>i 行目を y に描く。名前・メール・ID・アンカーは種別ごとの色。</summary>
+		/// <summary>
+		/// i 行目を y に描く。区間の種別 (typesetTG のタグ) ごとに empColor[種別] の色:
+		/// 1 本文 2 日付 3 ID 4 番号 5 名前(太字) 6 アンカー 7 メール 8 リンク。
+		/// </summary>
 		private void drawLine(Graphics g, int i, int y, int w, List<string> dl)
 		{
 			List<int> seg = lineTbl[i];
 			if (seg == null) return;
 			int blk = blockOfLine(i);
 			int resNo = blockToResNo(blk);
-			bool head = isPostHead(i);
-			Font f = (smallsizeFL && head) ? textFontS : VFont;
-			bool aa = AAOnOff && blk >= 0 && AATbl != null && AATbl.ContainsKey(blk + 1);
-			Font af = null;
+			Font f = (smallsizeFL && isPostHead(i)) ? textFontS : VFont;
+			bool aa = AAOnOff && resNo > 0 && AATbl != null && AATbl.ContainsKey(resNo);
+			Font af = null, bf = null;
 			if (aa && reduceAA) f = af = new Font(f.Name, Math.Max(f.Size * 0.7f, 4f), f.Style);
 			if (aa && reverseAA) g.FillRectangle(brushes[1], 0, y, w, lineH);
 			if (i == hitLine) g.FillRectangle(Brushes.Yellow, 0, y, w, lineH);
 			int x0 = LeftSpace - xScroll;
-			List<int[]> hid = (hideName || hideMail || hideID) && blk >= 0 ? hiddenRanges(jumpTbl[blk]) : null;
 			for (int k = 0; k + 3 < seg.Count; k += 4)
 			{
-				int st = seg[k + 2], cnt = seg[k + 3];
+				int st = seg[k + 2], cnt = seg[k + 3], type = seg[k + 1];
 				if (st < 0 || st >= newText.Length) continue;
+				if ((hideName && type == 5) || (hideMail && type == 7) || (hideID && type == 3)) continue;
 				if (st + cnt > newText.Length) cnt = newText.Length - st;
-				string s = hid != null ? visible(hideText(st, cnt, hid)) : visible(newText.ToString(st, cnt));
+				string s = visible(newText.ToString(st, cnt));
 				if (s.Length == 0) continue;
-				int type = seg[k + 1];
 				int x = x0 + seg[k];
 				if (x > w) break;
-				Color c = (aa && reverseAA) ? empColor[0] : colorOf(type);
-				if (c.ToArgb() == empColor[1].ToArgb() && !(aa && reverseAA))
-				{
-					if (idRx.IsMatch(s) || ancRx.IsMatch(s)) c = idRx.IsMatch(s) ? colorOf(4) : colorOf(8);
-					else if (urlRx.IsMatch(s)) c = colorOf(8);
-				}
-				using (SolidBrush b = new SolidBrush(c)) g.DrawString(s, f, b, x, y);
-				if (inlinePicture) drawPicture(g, s, resNo, w, y, dl);
+				Font ff = f;
+				if (type == 5 && !aa) { if (bf == null) bf = new Font(f, FontStyle.Bold); ff = bf; }
+				g.DrawString(s, ff, (aa && reverseAA) ? brushes[0] : brushOf(type), x, y);
+				if (type == 8 && inlinePicture) drawPicture(g, s, resNo, w, y, dl);
 			}
 			if (af != null) af.Dispose();
+			if (bf != null) bf.Dispose();
 		}
-
 		/// <summary>制御文字（区切り 28～30 など）を除く</summary>
 		private static string visible(string s)
 		{
@@ -636,55 +640,6 @@ namespace WMTextView
 				else if (sb != null) sb.Append(s[i]);
 			}
 			return sb == null ? s : sb.ToString();
-		}
-
-		/// <summary>
-		/// レス先頭行 h から始まるヘッダ（最初の改行まで）で隠す範囲 {開始, 終了} を newText の位置で返す。
-		/// 区切り文字 (0x1c～0x1e) で分かれていれば 番号・名前・メール の順、無ければ nameTbl と [メール] で探す。
-		/// </summary>
-		private List<int[]> hiddenRanges(int h)
-		{
-			List<int[]> r = new List<int[]>();
-			if (h >= linePosTbl.Count) return r;
-			int st = linePosTbl[h];
-			int en = st;
-			while (en < newText.Length && newText[en] != '\r') en++;
-			string t = newText.ToString(st, en - st);
-			List<int> sep = new List<int>();
-			for (int i = 0; i < t.Length; i++) if (t[i] >= '\x1c' && t[i] <= '\x1e') sep.Add(i);
-			if (sep.Count >= 3)
-			{
-				if (hideName) r.Add(new int[] { st + sep[0] + 1, st + sep[1] });
-				if (hideMail) r.Add(new int[] { st + sep[1] + 1, st + sep[2] });
-			}
-			else
-			{
-				if (hideName && nameTbl != null)
-					foreach (string nm in nameTbl.Keys)
-					{
-						int p = nm.Length > 0 ? t.IndexOf(nm) : -1;
-						if (p >= 0) { r.Add(new int[] { st + p, st + p + nm.Length }); break; }
-					}
-				Match mm = Regex.Match(t, @"\[([^\]]*)\]");
-				if (hideMail && mm.Success) r.Add(new int[] { st + mm.Groups[1].Index, st + mm.Groups[1].Index + mm.Groups[1].Length });
-			}
-			Match mi = idRx.Match(t);
-			if (hideID && mi.Success) r.Add(new int[] { st + mi.Groups[1].Index, st + mi.Groups[1].Index + mi.Groups[1].Length });
-			return r;
-		}
-
-		/// <summary>newText[st..st+cnt) から隠す範囲を除いた文字列（範囲の頭に * を一つ置く）</summary>
-		private string hideText(int st, int cnt, List<int[]> hid)
-		{
-			StringBuilder sb = new StringBuilder(cnt);
-			for (int p = st; p < st + cnt; p++)
-			{
-				bool skip = false;
-				foreach (int[] a in hid)
-					if (p >= a[0] && p < a[1]) { skip = true; if (p == a[0]) sb.Append('*'); break; }
-				if (!skip) sb.Append(newText[p]);
-			}
-			return sb.ToString();
 		}
 
 		/// <summary>画像 URL の行にサムネイルを右寄せで描く。無ければダウンロード依頼に積む。</summary>
@@ -708,7 +663,7 @@ namespace WMTextView
 					int tw = bmp.Width * th / Math.Max(bmp.Height, 1);
 					if (tw > w / 2) { tw = w / 2; th = bmp.Height * tw / Math.Max(bmp.Width, 1); }
 					Rectangle r = new Rectangle(w - tw - RightSpace, y, tw, th);
-					g.DrawImage(bmp, r, new Rectangle(0, 0, bmp.Width, bmp.Height), GraphicsUnit.Pixel);
+					picBmps.Add(bmp);
 					picRects.Add(new KeyValuePair<Rectangle, string>(r, url.StartsWith("ttp") ? "h" + url : url));
 				}
 				else if (!imgFilePool.ContainsKey(key) && !dlRequested.Contains(url) && !dl.Contains(url))
@@ -819,7 +774,7 @@ namespace WMTextView
 			}
 			hitPos = p;
 			hitLine = lineOfPos(p);
-			setViewLine(hitLine);
+			setViewLine(hitLine, LastLine);
 			reDraw();
 			return hitLine + 1;
 		}
@@ -834,113 +789,112 @@ namespace WMTextView
 			return (i < Math.Min(MaxLine, lineTbl.Count)) ? i : -1;
 		}
 
-		/// <summary>行 i の表示文字列と x 座標 x の文字位置</summary>
-		private string lineTextAt(int i, int x, out int charIdx)
+		/// <summary>座標 (x,y) にある区間（行 line の k 番目、4 int 単位）</summary>
+		private bool segAt(int x, int y, out int line, out int k)
 		{
-			charIdx = -1;
-			StringBuilder sb = new StringBuilder();
-			List<int> seg = lineTbl[i];
-			Font f = (smallsizeFL && isPostHead(i)) ? textFontS : VFont;
+			k = -1;
+			line = lineAt(y);
+			if (line < 0) return false;
+			List<int> seg = lineTbl[line];
+			Font f = (smallsizeFL && isPostHead(line)) ? textFontS : VFont;
 			using (Graphics g = Graphics.FromImage(viewBMP))
 			{
-				for (int k = 0; k + 3 < seg.Count; k += 4)
+				for (int j = 0; j + 3 < seg.Count; j += 4)
 				{
-					int st = seg[k + 2], cnt = seg[k + 3];
+					int st = seg[j + 2], cnt = seg[j + 3];
 					if (st < 0 || st >= newText.Length) continue;
 					if (st + cnt > newText.Length) cnt = newText.Length - st;
-					string s = visible(newText.ToString(st, cnt));
-					int sx = LeftSpace - xScroll + seg[k];
-					if (charIdx < 0 && x >= sx && s.Length > 0)
-					{
-						for (int c = 1; c <= s.Length; c++)
-						{
-							if (sx + g.MeasureString(s.Substring(0, c), f).Width >= x) { charIdx = sb.Length + c - 1; break; }
-						}
-					}
-					sb.Append(s);
+					int sx = LeftSpace - xScroll + seg[j];
+					if (x >= sx && x < sx + g.MeasureString(visible(newText.ToString(st, cnt)), f).Width) { k = j; return true; }
 				}
 			}
-			// 折り返された URL・ID が次の行へ続く分もつなげて判定する
-			if (i + 1 < Math.Min(MaxLine, lineTbl.Count) && !isPostHead(i + 1) && i + 1 < linePosTbl.Count - 1)
-			{
-				int a = linePosTbl[i + 1], b = Math.Min(linePosTbl[i + 2 < linePosTbl.Count ? i + 2 : i + 1], newText.Length);
-				if (b > a && a > 0 && newText[a - 1] != '\r') sb.Append(visible(newText.ToString(a, b - a)).TrimEnd('\r'));
-			}
-			return sb.ToString();
+			return false;
 		}
 
-		/// <summary>タップ位置のリンク・アンカー・ID・レス番号・名前を判定して、フォームから渡されたデリゲートを呼ぶ。</summary>
+		/// <summary>区間とその前後の、同じ種別で newText 上つながっている区間（折り返された続き）を合わせた文字列</summary>
+		private string tokenAt(int line, int k)
+		{
+			List<int> seg = lineTbl[line];
+			int type = seg[k + 1], st = seg[k + 2], en = st + seg[k + 3];
+			int l = line, j = k;
+			while (true)
+			{
+				if (j >= 4) j -= 4;
+				else if (l > 0 && lineTbl[l - 1] != null && lineTbl[l - 1].Count >= 4) { l--; j = lineTbl[l].Count - 4; }
+				else break;
+				List<int> p = lineTbl[l];
+				if (p[j + 1] != type || p[j + 2] + p[j + 3] != st) break;
+				st = p[j + 2];
+			}
+			l = line; j = k;
+			int n = Math.Min(MaxLine, lineTbl.Count);
+			while (true)
+			{
+				if (j + 4 < lineTbl[l].Count) j += 4;
+				else if (l + 1 < n && lineTbl[l + 1] != null && lineTbl[l + 1].Count >= 4) { l++; j = 0; }
+				else break;
+				List<int> p = lineTbl[l];
+				if (p[j + 1] != type || p[j + 2] != en) break;
+				en = p[j + 2] + p[j + 3];
+			}
+			en = Math.Min(en, newText.Length);
+			return en > st ? visible(newText.ToString(st, en - st)).Trim() : "";
+		}
+
+		/// <summary>
+		/// タップ位置のリンク・アンカー・ID・レス番号・名前を区間の種別で判定して、フォームから渡されたデリゲートを呼ぶ。
+		/// アンカー → TextView（popupMode ならポップアップ）、ID → IdView、リンク → PictView、
+		/// レス番号 → ResancView（ダブルタップで KoreResView）、名前 → TextView(その名前のレス)、
+		/// その他のダブルタップ → TextString（AA なら TextStringV）。
+		/// </summary>
 		private bool tapAt(int x, int y, bool dbl)
 		{
 			foreach (KeyValuePair<Rectangle, string> pr in picRects)
 				if (pr.Key.Contains(x, y)) { if (PictView != null) PictView(pr.Value); return true; }
-			int i = lineAt(y);
-			if (i < 0) return false;
-			int ci;
-			string s = lineTextAt(i, x, out ci);
-			int resNo = blockToResNo(blockOfLine(i));
-			if (ci >= 0)
+			int i, k;
+			if (segAt(x, y, out i, out k))
 			{
-				foreach (Match m in urlRx.Matches(s))
-					if (ci >= m.Index && ci < m.Index + m.Length)
-					{
-						string u = m.Value;
-						if (u.StartsWith("ttp")) u = "h" + u; else if (u.StartsWith("tp")) u = "ht" + u;
-						if (printSelLinkInfo != null) printSelLinkInfo(u);
-						if (PictView != null) PictView(u);
-						return true;
-					}
-				foreach (Match m in ancRx.Matches(s))
-					if (ci >= m.Index && ci < m.Index + m.Length)
-					{
-						string a = toHalf(m.Groups[2].Value).Replace('ｰ', '-').Replace('－', '-');
-						string[] range = a.Split(',');
-						if (popupMode > 0 && getText != null) { showPopup(getText(range, 0), y); return true; }
-						if (TextView != null) TextView(range);
-						return true;
-					}
-				foreach (Match m in idRx.Matches(s))
-					if (ci >= m.Index && ci < m.Index + m.Length)
-					{
-						string id = m.Groups[1].Value;
-						if (popupMode > 0 && getText != null) { showPopup(getText(new string[] { id }, 2), y); return true; }
-						if (IdView != null) IdView(id);
-						return true;
-					}
-				if (isPostHead(i))
+				int type = lineTbl[i][k + 1];
+				string t = tokenAt(i, k);
+				switch (type)
 				{
-					Match m = Regex.Match(s, @"^\s*(\d+)");
-					if (m.Success && ci < m.Index + m.Length)
-					{
-						string num = m.Groups[1].Value;
-						if (dbl) { if (KoreResView != null) KoreResView(num); }
-						else if (resAnchorTbl != null && resAnchorTbl.ContainsKey(num))
-						{
-							if (popupMode > 0 && getText != null) showPopup(getText(new string[] { num }, 1), y);
-							else if (ResancView != null) ResancView(num);
-						}
-						else if (ResResView != null && resViewNumSelMode != 0) ResResView(num);
+					case 8:
+						if (t.StartsWith("ttp")) t = "h" + t; else if (t.StartsWith("tp")) t = "ht" + t;
+						if (printSelLinkInfo != null) printSelLinkInfo(t);
+						if (PictView != null) PictView(t);
 						return true;
-					}
-					if (nameTbl != null)
-						foreach (string nm in nameTbl.Keys)
+					case 6:
+						string[] range = toHalf(t.TrimStart('>', '＞', '≫', ' ')).Split(',');
+						if (popupMode > 0 && getText != null) showPopup(getText(range, 0), y);
+						else if (TextView != null) TextView(range);
+						return true;
+					case 3:
+						string id = t.StartsWith("ID:") ? t.Substring(3) : t;
+						if (popupMode > 0 && getText != null) showPopup(getText(new string[] { id }, 2), y);
+						else if (IdView != null) IdView(id);
+						return true;
+					case 4:
+						if (dbl) { if (KoreResView != null) KoreResView(t); }
+						else if (resAnchorTbl != null && resAnchorTbl.ContainsKey(t))
 						{
-							int p = nm.Length > 0 ? s.IndexOf(nm) : -1;
-							if (p >= 0 && ci >= p && ci < p + nm.Length)
-							{
-								if (nameTbl[nm] != "" && TextView != null) TextView(nameTbl[nm].Split(','));
-								return true;
-							}
+							if (popupMode > 0 && getText != null) showPopup(getText(new string[] { t }, 1), y);
+							else if (ResancView != null) ResancView(t);
 						}
+						else if (resViewNumSelMode != 0 && ResResView != null) ResResView(t);
+						return true;
+					case 5:
+						if (nameTbl != null && nameTbl.ContainsKey(t) && nameTbl[t] != "" && TextView != null) { TextView(nameTbl[t].Split(',')); return true; }
+						break;
 				}
 			}
-			if (dbl && resNo > 0)
+			int blk = i >= 0 ? blockOfLine(i) : -1;
+			if (dbl && blk >= 0)
 			{
+				int resNo = blockToResNo(blk);
 				if (AAOnOff && AATbl != null && AATbl.ContainsKey(resNo) && TextStringV != null)
 				{
-					int b = blockOfLine(i);
-					int s0 = linePosTbl[jumpTbl[b]];
-					int e0 = b + 1 < jumpTbl.Count ? linePosTbl[jumpTbl[b + 1]] : newText.Length;
+					int s0 = linePosTbl[jumpTbl[blk]];
+					int e0 = blk + 1 < jumpTbl.Count ? linePosTbl[jumpTbl[blk + 1]] : newText.Length;
 					TextStringV(newText.ToString(s0, e0 - s0));
 				}
 				else if (TextString != null) TextString(resNo);
@@ -1136,7 +1090,8 @@ namespace WMTextView
 			// 決定キー: entCmdInpWait ms 以内の連打回数でコマンドを選ぶ
 			entCount++;
 			entTimer.Enabled = false;
-			if (entCount >= Math.Max(entCmdInpWaitCnt, 1) && !useResViewEntCrsCmd && entCount >= 4) { entTimer_Tick(null, null); return; }
+			// 待つ回数に達したら（十字キーコマンドを待たないなら）すぐ実行
+			if (!useResViewEntCrsCmd && entCount >= Math.Max(entCmdInpWaitCnt, 1)) { entTimer_Tick(null, null); return; }
 			entTimer.Interval = Math.Max(entCmdInpWait, 50);
 			entTimer.Enabled = true;
 		}

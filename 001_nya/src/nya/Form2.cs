@@ -90,6 +90,7 @@ namespace nya
 			//
 			InitializeComponent();
             this.tabControl1.SelectedIndex = 0;
+            tabControl1_SelectedIndexChanged(this, EventArgs.Empty);
 		}
 
 		/// <summary>
@@ -510,6 +511,7 @@ namespace nya
 						// The flag is set before construction, so a page whose constructor throws
 						// is never tried again.
 						UCSET01=new ucSet01();
+						this.UCSET01.button27.Click += new System.EventHandler(this.button27_Click);
 						this.UCSET01.Dock =System.Windows.Forms.DockStyle.Fill;
 						this.kihon.Controls.Add(this.UCSET01);
 						break;
