@@ -64,6 +64,29 @@ namespace nya.Tests
 			}
 		}
 
+		// The program's message boxes, answered as a user would (answer) by one watcher for the
+		// whole test run, their texts noted in order.
+		public static List<string> messages = new List<string>();
+		public static DialogResult answer = DialogResult.OK;
+		static System.Threading.Thread watcher;
+
+		public static void answerDialogs()
+		{
+			lock (messages) {
+				if (watcher != null) return;
+				watcher = new System.Threading.Thread(() => {
+					while (true) {
+						System.Threading.Thread.Sleep(100);
+						foreach (Form f in openForms())
+							if (f.GetType().Name.Contains("MessageBox") && f.Visible) {
+								try { f.Invoke((MethodInvoker)delegate { lock (messages) messages.Add(allText(f)); f.DialogResult = answer; }); } catch { }
+							}
+					}
+				}) { IsBackground = true };
+				watcher.Start();
+			}
+		}
+
 		public static List<Form> openForms()
 		{
 			List<Form> l = new List<Form>();

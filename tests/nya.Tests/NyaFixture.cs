@@ -19,8 +19,6 @@ namespace nya.Tests
 		public string data;
 		public int port;
 		public Form1 form;
-		public List<string> messages = new List<string>();
-		public DialogResult answer = DialogResult.OK;
 		Thread ui;
 
 		public NyaFixture()
@@ -40,21 +38,9 @@ namespace nya.Tests
 			ui.Start();
 			Helpers.waitFor(() => Form1.mainForm != null && Form1.mainForm.IsHandleCreated, 60);
 			form = Form1.mainForm;
-			new Thread(answerDialogs) { IsBackground = true }.Start();
+			Helpers.answerDialogs();
 			// start-up runs on the UI thread; a call that gets through has waited for it
 			Helpers.waitFor(() => { run(() => { }); return AppStatus.logDir != null; }, 60);
-		}
-
-		// Answers the program's message boxes as a user would (answer), noting their texts.
-		void answerDialogs()
-		{
-			while (true) {
-				Thread.Sleep(100);
-				foreach (Form f in Helpers.openForms())
-					if (f.GetType().Name.Contains("MessageBox") && f.Visible) {
-						try { f.Invoke((MethodInvoker)delegate { lock (messages) messages.Add(Helpers.allText(f)); f.DialogResult = answer; }); } catch { }
-					}
-			}
 		}
 
 		public void run(Action a) { form.Invoke((MethodInvoker)delegate { a(); }); }

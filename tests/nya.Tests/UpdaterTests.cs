@@ -35,25 +35,17 @@ namespace nya.Tests
 			return l;
 		}
 
-		// Runs the updater's form on its own thread; answers any message box it shows with OK.
+		// Runs the updater's form on its own thread; returns the texts of the message boxes it showed.
 		static string runUpdater(string[] args)
 		{
-			string shown = null;
 			// formCloseFlg is static: one updater a process; each run here is a fresh start.
 			typeof(nyaUpdate.Form1).GetField("formCloseFlg", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+			Helpers.answerDialogs();
+			lock (Helpers.messages) Helpers.messages.Clear();
 			Thread t = new Thread(() => Application.Run(new nyaUpdate.Form1(args)));
 			t.Start();
-			DateTime until = DateTime.Now.AddSeconds(60);
-			while (t.IsAlive && DateTime.Now < until) {
-				Thread.Sleep(200);
-				foreach (Form f in Helpers.openForms()) {
-					if (f.GetType().Name.Contains("MessageBox")) {
-						f.Invoke((MethodInvoker)delegate { shown = Helpers.allText(f); f.Close(); });
-					}
-				}
-			}
-			Assert.False(t.IsAlive, "nyaUpdate did not close");
-			return shown;
+			Assert.True(t.Join(60000), "nyaUpdate did not close");
+			lock (Helpers.messages) return Helpers.messages.Count == 0 ? null : string.Join("\n", Helpers.messages);
 		}
 
 		[Fact]
