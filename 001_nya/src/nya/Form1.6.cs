@@ -23,6 +23,7 @@ namespace nya
             formIniFlag = true;
             this.SuspendLayout();
             this.InitializeComponent();
+            this.CreateHandle(); // as on the device the window exists from here, so formloadIniMM's Invoke comes back to this thread (Mono)
             // Assigned before start-up code reads Form1.mainForm. formloadIniMMM uses it for the
             // IME settings and the status panel.
             Form1.mainForm = this;

@@ -2409,7 +2409,7 @@ namespace nya
                     }
                     if (machigetLustNo == machiNumCnt)
                     {
-                        ret.Append(model[1] + "<>" + model[2] + "<>" + model[3] + " " + model[5] + "<>" + model[4] + "<>" + model[5] + "\n");
+                        ret.Append(model[1] + "<>" + model[2] + "<>" + model[3] + " ID:" + model[6] + "<>" + model[4] + "<>" + model[5] + "\n");
                         machiNumCnt++;
                     }
                 }
