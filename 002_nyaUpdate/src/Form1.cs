@@ -369,7 +369,7 @@ namespace nyaUpdate
 			try{
 				if(System.IO.File.Exists(nyaFilePath+"\\"+nyaFileName)){
 					System.Diagnostics.Process p=new System.Diagnostics.Process();
-					p.StartInfo.FileName=nyaFilePath+"\\"+nyaFileName;
+					p.StartInfo.FileName=System.IO.Path.Combine(nyaFilePath,nyaFileName);
 					p.Start();
 				}
 			}

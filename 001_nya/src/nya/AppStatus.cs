@@ -184,8 +184,8 @@ namespace nya
 			priintReadMarker = true; printReadMarkerFF = false; inlinePicture = false; inlinePicHorizontalLine = false; nondefNameChgFont = false;
 			sureViewSet1SmallSizeFL = false; sureViewSet2SmallSizeFL = true; reduceAA = false; reverseAA = false; AAOnOff = false; businessMode = false;
 			readMarkerColor = rgb(Color.Red); ancResNumColoringLim = 3; imageViewerZoomQuality = 0; imageViewerZoomMax = 200;
-			// 表示セット: 192 + 表示する欄のビット（1,2,4,8,16）
-			sureViewSet = 0; sureViewSet1 = 192 + 31; sureViewSet2 = 192 + 1 + 8;
+			// 表示セット: 192 + 表示する欄のビット（1,2,4,8,16,32）。セット１は全欄（ID の欄は 32）
+			sureViewSet = 0; sureViewSet1 = 192 + 63; sureViewSet2 = 192 + 1 + 8;
 
 			TopicResLRScrollMode = 0; useCenterKeyCommandWaitBas = 300; useCenterKeyCommandWaitCom = 500; useCenterKeyCommandWaitCnt = 2;
 			RVScrollWheelMLen = 3; RVScrollWheelTMode = 0; ResViewEnt1Click = 0; ResViewEnt2Click = 0; ResViewEnt3Click = 0; ResViewEnt4Click = 0;

@@ -71,7 +71,7 @@ namespace nya
 				if (System.IO.File.Exists(fullname))
 				{
 					// CF.NETはASCIIでエンコード
-					sr = new System.IO.StreamReader(fullname, System.Text.Encoding.Default);
+					sr = new System.IO.StreamReader(fullname, System.Text.Encoding.GetEncoding("Shift_JIS"));
 				}
 			}
 			catch
@@ -189,7 +189,7 @@ namespace nya
 				string fullname = dir + "\\" + filename;
 				// false overwrites any existing file instead of appending. Any failure returns
 				// null.
-				sw = new System.IO.StreamWriter(fullname, false, System.Text.Encoding.Default);
+				sw = new System.IO.StreamWriter(fullname, false, System.Text.Encoding.GetEncoding("Shift_JIS"));
 			}
 			catch
 			{

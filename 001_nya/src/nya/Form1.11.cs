@@ -1128,7 +1128,7 @@ namespace nya
             if (File.Exists(localfilename2 + localfilename))
             {
                 // 既に画像保存済み
-                this.imageView(localfilename2 + localfilename);
+                this.imageViewZV(localfilename2 + localfilename);
                 return;
             }
             else

@@ -133,9 +133,8 @@ namespace nya
 			} catch {
 			}
 			try {
-				// The previous tab font is disposed before being replaced. The layout block below
-				// measures the new font, so this has to run first.
-				AppStatus.tabFont.Dispose();
+				// The previous tab font is not disposed: the history tabs still paint with it until
+				// the next layout. The layout block below measures the new font, so this has to run first.
 				AppStatus.tabFont = new Font(AppStatus.tabFontName, AppStatus.tabFontSize, FontStyle.Bold);
 			} catch {
 			}

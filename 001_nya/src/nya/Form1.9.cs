@@ -307,7 +307,7 @@ namespace nya
 						try{
     						// PictureRs is disposed and nulled right after cloning so viewImage
     						// does not treat the full-size load as a resized copy.
-    						PictureRs = new Bitmap(filePath);
+    						PictureRs = new Bitmap(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(filePath)));
     						//
     						Picture = (Bitmap)PictureRs.Clone();
     						PictureRs.Dispose();

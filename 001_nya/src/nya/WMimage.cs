@@ -119,7 +119,7 @@ namespace nya {
                             }
                         }
                         if (Bmp != null) {
-                            Bmp.Save(path2, ImageFormat.Jpeg);
+                            using (FileStream ts = new FileStream(path2, FileMode.Create)) Bmp.Save(ts, ImageFormat.Jpeg); // パスは FileStream が解く
                         }
                     }
                 }

@@ -146,7 +146,7 @@ namespace nya
                     }
                     // Per-item state is reset so values from the previous URL never carry into
                     // this one.
-                    html_info_org_url = "";
+                    html_info_org_url = url; // 表の無い URL もリファラの元にする
                     cookie_org_url = "";
                     referer_org_url = "";
                     cookie_val = "";

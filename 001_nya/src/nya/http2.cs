@@ -2084,7 +2084,12 @@ namespace nya
                                 {
 // 取得　データ無し・範囲エラー
                                     getWebDataGMBTerrFlag = false;
-                                    if (rc < 3)
+                                    if (herr != null && herr.StatusCode == HttpStatusCode.RequestedRangeNotSatisfiable && wwr != null && wwr.Headers["Range"] != null)
+                                    {
+// 差分の範囲エラー（datが縮んだ）：呼び出し側が全体を取り直す
+                                        getWebDataGErrCode = 416;
+                                    }
+                                    else if (rc < 3)
                                     {
                                         if (AppStatus.Dolib2chAutoLogin)
                                         {
