@@ -273,7 +273,10 @@ static class BoardServer
 			string id = Convert.ToBase64String(System.Security.Cryptography.MD5.Create().ComputeHash(Encoding.ASCII.GetBytes(r.remote + board + now.ToString("yyyyMMdd")))).Substring(0, 8);
 			string n = string.IsNullOrEmpty(name) ? noName(board) : esc(name);
 			string line = n + "<>" + esc(mail ?? "") + "<>" + date + " ID:" + id + "<> " + esc(message).Replace("\r\n", "\n").Replace("\n", " <br> ") + " <>" + title + "\n";
+			DateTime before = File.Exists(file) ? File.GetLastWriteTimeUtc(file) : DateTime.MinValue;
 			using (FileStream fs = new FileStream(file, FileMode.Append)) { byte[] b = sjis.GetBytes(line); fs.Write(b, 0, b.Length); }
+			// Last-Modified counts whole seconds: a change moves the time on by one at least.
+			if (before != DateTime.MinValue && DateTime.UtcNow < before.AddSeconds(1)) File.SetLastWriteTimeUtc(file, before.AddSeconds(1));
 		}
 		return answer(true, "", e);
 	}

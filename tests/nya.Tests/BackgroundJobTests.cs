@@ -33,7 +33,7 @@ namespace nya.Tests
 			return f;
 		}
 		// A post that arrives later: the server's Last-Modified counts whole seconds.
-		static void append(string dat, string line) { System.Threading.Thread.Sleep(1100); File.AppendAllText(dat, line + "\n", sjis); }
+		static void append(string dat, string line) { Helpers.appendDat(dat, line + "\n"); }
 		static string post(string name, string id, string body) { return name + "<><>2026/12/02 09:00 ID:" + id + "<> " + body + " <>"; }
 
 		// The board list, the category and the board as the user picks them; returns the thread row.

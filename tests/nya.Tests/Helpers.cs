@@ -31,6 +31,15 @@ namespace nya.Tests
 			throw new MissingMethodException(t.Name, name);
 		}
 
+		// Appends to a dat of the server as a post does, moving its time on by a second at least
+		// (If-Modified-Since and Last-Modified count whole seconds).
+		public static void appendDat(string dat, string text)
+		{
+			DateTime before = File.GetLastWriteTimeUtc(dat);
+			File.AppendAllText(dat, text, System.Text.Encoding.GetEncoding("Shift_JIS"));
+			if (DateTime.UtcNow < before.AddSeconds(1)) File.SetLastWriteTimeUtc(dat, before.AddSeconds(1));
+		}
+
 		public static int freePort()
 		{
 			TcpListener t = new TcpListener(IPAddress.Loopback, 0);

@@ -115,7 +115,7 @@ namespace nya.Tests
 			string dat = thread("1700001212", post("Li22", "一", "並べ替えスレ"));
 			int row = openBoard("ニュース", "ニュース速報", "1700001212");
 			Assert.Equal("1", nya.run(() => topis.Data.Item(row).res));
-			File.AppendAllText(dat, post("Li33", "二") + post("Li33", "三"), sjis);
+			Helpers.appendDat(dat, post("Li33", "二") + post("Li33", "三"));
 			row = openBoard("ニュース", "ニュース速報", "1700001212");
 			Helpers.waitFor(() => nya.run(() => topis.Data.Item(rowOf("1700001212")).res) == "3", 20);
 			Assert.Equal("2", nya.run(() => topis.Data.Item(rowOf("1700001212")).resup));
@@ -151,7 +151,7 @@ namespace nya.Tests
 			string log = logOf("ニュース", "ニュース速報", "1700001221.dat");
 			Assert.Contains("新規取得", openThread(openBoard("ニュース", "ニュース速報", "1700001221")));
 			Assert.Equal(File.ReadAllText(dat, sjis), File.ReadAllText(log, sjis));
-			File.AppendAllText(dat, post("Rg22", "差分の書き込み"), sjis);
+			Helpers.appendDat(dat, post("Rg22", "差分の書き込み"));
 			Assert.Contains("差分取得", openThread(rowOf("1700001221"), () => text.Contains("差分の書き込み")));
 			Assert.Equal(File.ReadAllText(dat, sjis), File.ReadAllText(log, sjis));
 			DateTime t = File.GetLastWriteTimeUtc(log);
@@ -178,7 +178,7 @@ namespace nya.Tests
 			string dat = thread("1700001241", post("Of11", "オンラインで読んだ", "オフラインスレ"));
 			int row = openBoard("ニュース", "ニュース速報", "1700001241");
 			openThread(row);
-			File.AppendAllText(dat, post("Of22", "オフライン中の書き込み"), sjis);
+			Helpers.appendDat(dat, post("Of22", "オフライン中の書き込み"));
 			key(32);   // ChgOnOffLine
 			try {
 				Assert.Equal(1, AppStatus.local);
@@ -229,7 +229,7 @@ namespace nya.Tests
 				Assert.Contains("http://img.example/pic.png", ts.pictureTbl[1]);
 				Assert.Contains(typesetTG.abonText, ts.getTextR(3));
 				Assert.DoesNotContain("禁止語", text);
-				File.AppendAllText(dat, post("Ts44", "&gt;&gt;1 四つ目"), sjis);
+				Helpers.appendDat(dat, post("Ts44", "&gt;&gt;1 四つ目"));
 				openThread(rowOf("1700001261"), () => text.Contains("四つ目"));
 				ts = my<typeset.TypesetData>("viewTopiTSDT");
 				Assert.Equal("2,4", ts.resAnchorTbl["1"]);
@@ -307,7 +307,7 @@ namespace nya.Tests
 		{
 			string machi = datOf("tohoku.machi.to", "touhoku", "1700000200");
 			openThread(openBoard("地域", "東北", "1700000200"), () => text.Contains("牛タン"));
-			File.AppendAllText(machi, "名無しさん<><>2026/12/04(金) 09:00:00.00 ID:Mc33Mc33<> 笹かま <>\n", sjis);
+			Helpers.appendDat(machi, "名無しさん<><>2026/12/04(金) 09:00:00.00 ID:Mc33Mc33<> 笹かま <>\n");
 			Assert.Contains("差分取得", openThread(rowOf("1700000200"), () => text.Contains("笹かま")));
 			Assert.Equal(1, text.Split(new[] { "仙台の話" }, StringSplitOptions.None).Length - 1);
 			openThread(openBoard("地域", "ゲーム", "1700000300"), () => text.Contains("パズル"));

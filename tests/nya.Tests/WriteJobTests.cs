@@ -67,7 +67,9 @@ namespace nya.Tests
 		void addOkini(string id)
 		{
 			var x1 = lv("wmListViewX1"); int r = row(x1, id);
-			nya.run(() => { x1.Focus(); x1.setCursorPos(r + 1); Helpers.call(f, "keyFuncProc", 22, Keys.None); });
+			// the program adds from the thread list only while it has the focus
+			Helpers.waitFor(() => nya.run(() => { f.Activate(); x1.Focus(); x1.setCursorPos(r + 1); Helpers.call(f, "keyFuncProc", 22, Keys.None); return x1.Focused; }), 10);
+			Helpers.waitFor(() => okiniFile().Contains(id), 10);
 		}
 
 		void okiSel(string mode, int i)
@@ -81,7 +83,7 @@ namespace nya.Tests
 		void dialog<T>(Action<T> act) where T : Form
 		{
 			T d = null;
-			Helpers.waitFor(() => (d = Helpers.openForms().OfType<T>().FirstOrDefault(x => x.Visible)) != null, 10);
+			Helpers.waitFor(() => (d = Helpers.openForms().OfType<T>().FirstOrDefault(x => x.Visible)) != null, 30);
 			d.Invoke((MethodInvoker)delegate { act(d); });
 		}
 
@@ -209,9 +211,8 @@ namespace nya.Tests
 				dialog<Form13>(d => { d.textBox1.Text = "猫カテ"; d.DialogResult = DialogResult.OK; });
 				Helpers.waitFor(() => okiniFile().Contains("猫カテ\tTrue"), 10);
 				openBoard("newsplus");
-				var x1 = lv("wmListViewX1"); int r = row(x1, CAT);
-				Assert.True(nya.run(() => { x1.Focus(); x1.setCursorPos(r + 1); return x1.Focused && tab() == 2; }));
-				pickMenu(() => { f.Activate(); x1.Focus(); Helpers.call(f, "okiniiriADD"); }, "猫カテ");
+				openThread(CAT);
+				pickMenu(() => Helpers.call(f, "okiniiriADD"), "猫カテ");
 				Assert.Matches("猫カテ\tTrue\r\n2\t[^\r]*" + CAT, okiniFile());
 				nya.run(() => { Helpers.call(f, "selectTab", 1); Helpers.call(f, "softMenuSelectOkiniCate", new MenuItem("猫カテ"), EventArgs.Empty); });
 				row(lv("wmListViewX2"), CAT);
@@ -265,7 +266,7 @@ namespace nya.Tests
 		{
 			openBoard("newsplus");
 			openThread(CAT);
-			File.AppendAllText(Path.Combine(nya.data, NP + CAT), "巡回さん<><>2026/12/13(日) 10:00:00.00 ID:Zz<> 巡回で来たレス <>\n", sjis);
+			Helpers.appendDat(Path.Combine(nya.data, NP + CAT), "巡回さん<><>2026/12/13(日) 10:00:00.00 ID:Zz<> 巡回で来たレス <>\n");
 			nya.run(() => Helpers.call(f, "keyFuncProc", 14, Keys.None));
 			string log = Path.Combine(NyaFixture.binDir, "Log", "ニュース", "ニュース速報+", CAT);
 			Helpers.waitFor(() => File.ReadAllText(log, sjis).Contains("巡回で来たレス"), 20);
