@@ -167,6 +167,7 @@ namespace nya.Tests
 			string dat = thread("1700001231", post("Sh11", "長い長い一つ目", "縮むスレ"), post("Sh22", "二つ目"));
 			openThread(openBoard("ニュース", "ニュース速報", "1700001231"));
 			File.WriteAllText(dat, post("Sh33", "短い", "縮むスレ"), sjis);
+			File.SetLastWriteTimeUtc(dat, DateTime.UtcNow.AddSeconds(2)); // Last-Modified counts whole seconds
 			Assert.Contains("データ不整合：再取得", openThread(rowOf("1700001231"), () => text.Contains("短い")));
 			Assert.DoesNotContain("二つ目", text);
 			Assert.Equal(File.ReadAllText(dat, sjis), File.ReadAllText(logOf("ニュース", "ニュース速報", "1700001231.dat"), sjis));
