@@ -133,7 +133,7 @@ namespace nya.Tests
 			File.Delete(dat);
 			string result = circulate();
 			Assert.Contains("エラー：1", result);
-			Assert.Equal(9, td.st);
+			Helpers.waitFor(() => td.st == 9, 10);
 			home();
 		}
 

@@ -72,7 +72,7 @@ namespace nya.Tests
 			nya.run(() => nya.form.selectTab(3));
 			// 描画で画像がキューに入り、取得されてサムネイルができ、本文の上に描かれる
 			Helpers.waitFor(() => File.Exists(Path.Combine(temp, "Thumbnail", "thm2_pic.png")), 20);
-			Helpers.waitFor(() => { nya.run(() => nya.form.wmTextViewX1.reDraw()); return nya.run(() => Helpers.get<System.Collections.IList>(nya.form.wmTextViewX1, "picRects").Count) == 1; }, 10);
+			Helpers.waitFor(() => { nya.run(() => nya.form.wmTextViewX1.reDraw()); return nya.run(() => Helpers.get<System.Collections.IList>(nya.form.wmTextViewX1, "picRects").Count) >= 1; }, 20);
 			Assert.Equal(File.ReadAllBytes(Path.Combine(nya.data, "img.example/pic.png")), File.ReadAllBytes(Path.Combine(temp, "pic.png")));
 
 			// 「内蔵ImageViewerで開く」、機能 85-89

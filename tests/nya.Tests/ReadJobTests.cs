@@ -83,8 +83,10 @@ namespace nya.Tests
 		{
 			closeThread();
 			string mark = mark_();
+			string title = nya.run(() => "[" + ((DB.TopicData)topis.Data.Item(row).tag).title + "]");
 			nya.run(() => { Helpers.call(f, "selectTab", 2); topis.setCursorPos(row + 1); f.topiKeyDowmItemSel(null, topis.Data.Item(row).tag, row, 0); });
-			if (AppStatus.local == 0) Helpers.waitFor(() => since(mark).Contains("time：") && (done == null || done()), 20);
+			// this thread's part of the fetch log ends with its time (another job's part may come first)
+			if (AppStatus.local == 0) Helpers.waitFor(() => { string s = since(mark); int i = s.IndexOf(title); return i >= 0 && s.IndexOf("time：", i) > 0 && (done == null || done()); }, 20);
 			System.Threading.Thread.Sleep(300);
 			return since(mark);
 		}

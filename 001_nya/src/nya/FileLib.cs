@@ -70,7 +70,7 @@ namespace nya
 				}
 				if (System.IO.File.Exists(fullname))
 				{
-					// CF.NETはASCIIでエンコード
+					// ログは端末の既定と同じ Shift_JIS で読む（Mono の既定は UTF-8）
 					sr = new System.IO.StreamReader(fullname, System.Text.Encoding.GetEncoding("Shift_JIS"));
 				}
 			}
