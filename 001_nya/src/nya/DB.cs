@@ -2382,6 +2382,7 @@ namespace nya
 
                 Form1.mainForm.updateMode = false;
                 Form1.mainForm.updateBoardListMM();
+                DelGe.LBL_setTxt(Form1.mainForm.label3, "");
             }
             /// <summary>
             /// BBSのアイテムをセーブします
@@ -3842,11 +3843,11 @@ namespace nya
                            }
                        }
                    }
-                   // topicsTbl is replaced by ntbl, which holds every thread kept in topics, so
-                   // the list and the lookup stay in step.
-                   this.topicsTbl.Clear();
-                   this.topicsTbl = ntbl;
                }
+               // topicsTbl is replaced by ntbl, which holds every thread kept in topics, so the
+               // list and the lookup stay in step, also when every listed thread was known.
+               this.topicsTbl.Clear();
+               this.topicsTbl = ntbl;
                // Saved so the next chunk of a streamed download goes on numbering from here.
                this.itemPosWork = itemPosInTr;
         }
