@@ -105,6 +105,7 @@ namespace nya.Tests
 		{
 			boardList();
 			Assert.Contains("地域", nya.run(() => my<WMListViewX>("wmListViewX3").Data.Item(1).Title));
+			Helpers.waitFor(() => !my<Label>("label3").Text.Contains("板一覧取得中"), 10);
 			DB.BBSDB next = new DB.BBSDB("2ch");
 			next.read();
 			Assert.Contains("tohoku.machi.to/touhoku", next.getBDurl("地域", "東北"));
@@ -132,6 +133,23 @@ namespace nya.Tests
 			nya.run(() => Helpers.call(f, "search"));
 			Assert.Equal(0, rowOf("1700001212"));
 			Assert.Equal(1, nya.run(() => topis.Data.Item(0).color));
+		}
+
+		[Fact]
+		public void refreshesWithNoNewThreadKeepEachThreadOnceInTheListAndOnDisk()
+		{
+			thread("1700001291", post("Tw11", "一", "二度更新スレ"));
+			for (int i = 0; i < 2; i++) {
+				openBoard("ニュース", "ニュース速報", "1700001291");
+				Helpers.waitFor(() => !nya.run(() => f.viewBoard.updateFlg), 20);
+			}
+			openThread(rowOf("1700001291"));
+			closeThread();
+			nya.run(() => Helpers.call(f, "selectTab", 2));
+			var ids = nya.run(() => { var l = new List<string>(); for (int i = 0; i < topis.Data.Count; i++) l.Add(((DB.TopicData)topis.Data.Item(i).tag).id); return l; });
+			Assert.Equal(ids.Count, new HashSet<string>(ids).Count);
+			var rows = new List<string>(File.ReadAllLines(logOf("ニュース", "ニュース速報", "topicList.dat"), sjis)).FindAll(l => l != "").ConvertAll(l => l.Split('\t')[0]);
+			Assert.Equal(rows.Count, new HashSet<string>(rows).Count);
 		}
 
 		[Fact]
