@@ -6,12 +6,20 @@ using System.Windows.Forms;
 
 namespace OpenNETCF.Windows.Forms
 {
-    // Subclasses a window: every message of the assigned handle passes through the Compact
-    // Framework style WndProc below, and base.WndProc hands it on to the window's own handling.
+    // Subclasses a window: every message of the assigned handle (but a move meant for a child)
+    // passes through the Compact Framework style WndProc below, and base.WndProc hands it on to
+    // the window's own handling.
     public class NativeWindow : System.Windows.Forms.NativeWindow
     {
         protected override void WndProc(ref System.Windows.Forms.Message m)
         {
+            // Mono sends a window a WM_MOUSEMOVE as the pointer enters it, even on its way into a
+            // child; Windows sends the move to the child under the pointer alone.
+            if (m.Msg == 0x200 && Control.FromHandle(m.HWnd).GetChildAtPoint(new System.Drawing.Point((short)(long)m.LParam, (short)((long)m.LParam >> 16)), GetChildAtPointSkip.Invisible) != null)
+            {
+                DefWndProc(ref m);
+                return;
+            }
             Microsoft.WindowsCE.Forms.Message ce = Microsoft.WindowsCE.Forms.Message.Create(m.HWnd, m.Msg, m.WParam, m.LParam);
             ce.Result = m.Result;
             WndProc(ref ce);

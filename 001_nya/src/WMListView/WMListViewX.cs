@@ -2010,6 +2010,17 @@ namespace WMListView
             keyClearTimer = null;
         }
 
+        // The arrows are the list's own keys, as on the device; as dialog keys they would move
+        // the focus on to the scroll bar.
+        protected override bool IsInputKey(Keys keyData)
+        {
+            switch (keyData & Keys.KeyCode)
+            {
+                case Keys.Up: case Keys.Down: case Keys.Left: case Keys.Right: return true;
+            }
+            return base.IsInputKey(keyData);
+        }
+
         /// <summary>
         /// Up and Down start the held-key loops, and Shift turns them into page jumps. Left and
         /// Right are forwarded to the host. Return is only recorded here, and the selection fires

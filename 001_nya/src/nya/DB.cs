@@ -618,6 +618,7 @@ namespace nya
                 saveT(4);
 
                 hisTbl.Clear();
+                save();
             }
 
             /// <summary>
@@ -1851,7 +1852,7 @@ namespace nya
                 int nn = o;
                 if (n >= 0)
                 {
-                    nn += n -1;
+                    nn += n;
                 }
                 else
                 {
@@ -1861,7 +1862,7 @@ namespace nya
                 {
                     nn = okiniPL.Count - 1;
                 }
-                if (nn >= okiniPL.Count)
+                if (nn > okiniPL.Count)
                 {
                     nn = 0;
                 }
@@ -1879,7 +1880,7 @@ namespace nya
                 int nn = o;
                 if (n >= 0)
                 {
-                    nn += n -1;
+                    nn += n;
                 }
                 else
                 {
@@ -1889,7 +1890,7 @@ namespace nya
                 {
                     nn = okiniPL.Count - 1;
                 }
-                if (nn >= okiniPL.Count)
+                if (nn > okiniPL.Count)
                 {
                     nn = 0;
                 }

@@ -136,6 +136,9 @@ namespace nya
                 DelGe.setLabelPrm(hisTabMent, new Point(2, 2), hisTabMentSize, AppStatus.tabFont, Color.WhiteSmoke, "****");
                 panel6.Controls.Add(hisTabMent);
                 tabBtms.Add(hisTabMent);
+                // A tap on a tab reaches panel6 at its place there, as the device lets it through.
+                hisTabMent.MouseDown += new MouseEventHandler(panel6_MouseDown);
+                hisTabMent.MouseUp += delegate(object s, MouseEventArgs a) { panel6_MouseUp(panel6, new MouseEventArgs(a.Button, a.Clicks, ((Label)s).Left + a.X, ((Label)s).Top + a.Y, a.Delta)); };
             }
 
             if (AppStatus.InteriorDesign != "")
