@@ -80,6 +80,20 @@ namespace nya.Tests
 
 		void reload() { nya.run(() => { f.BBS.okiniiriDb.load(); f.viewOkiniList(); }); }
 
+		// Keys as the message loop hands them on: to the control with the focus, through its
+		// dialog-key handling, then its window procedure.
+		void press(params Keys[] keys)
+		{
+			foreach (Keys k in keys)
+				foreach (int msg in new[] { 0x100, 0x101 })
+					nya.run(() => {
+						Control c = focused(f);
+						Message m = Message.Create(c.Handle, msg, (IntPtr)(int)k, (IntPtr)(msg == 0x100 ? 1 : unchecked((int)0xC0000001)));
+						if (c.PreProcessControlMessage(ref m) != PreProcessControlState.MessageProcessed) Helpers.call(c, "WndProc", m);
+					});
+		}
+		static Control focused(Control c) { return c.Focused ? c : c.Controls.Cast<Control>().Select(focused).FirstOrDefault(x => x != null); }
+
 		void dialog<T>(Action<T> act) where T : Form
 		{
 			T d = null;
@@ -191,6 +205,22 @@ namespace nya.Tests
 		}
 
 		[Fact]
+		public void aFavouriteMovedOneRowDownByKeysIsSavedThere()
+		{
+			openBoard("newsplus");
+			addOkini(CAT);
+			addOkini(SUN);
+			nya.run(() => Helpers.call(f, "selectTab", 1));
+			var x2 = lv("wmListViewX2");
+			string a = nya.run(() => ((DB.TopicData)x2.Data[0].tag).id), b = nya.run(() => ((DB.TopicData)x2.Data[1].tag).id);
+			Helpers.waitFor(() => nya.run(() => { f.Activate(); x2.Focus(); x2.setCursorPos(1); return x2.Focused; }), 10);
+			// 編集 > 順序編集, Return on the first row, Down, Return: it goes to the second; Left ends the mode and saves
+			nya.run(() => Helpers.call(f, "okiniChgOrdMode", null, EventArgs.Empty));
+			press(Keys.Return, Keys.Down, Keys.Return, Keys.Left);
+			Assert.True(okiniFile().IndexOf(b) < okiniFile().IndexOf(a));
+		}
+
+		[Fact]
 		public void theFavouritesListDialogOpensTheChosenThread()
 		{
 			openBoard("newsplus");
@@ -243,7 +273,7 @@ namespace nya.Tests
 		}
 
 		[Fact]
-		public void historyListsReopensAndClears()
+		public void historyListsReopensAndClearsForTheNextStart()
 		{
 			openBoard("newsplus");
 			openThread(CAT);
@@ -259,6 +289,23 @@ namespace nya.Tests
 			nya.run(() => Helpers.call(f, "keyFuncProc", 21, Keys.None));
 			Assert.Equal(0, nya.run(() => his.Count));
 			Assert.Contains(f.BBS.historyDb.hisTbl4.Cast<DB.OkiniData>(), d => d.filename == SUN);
+			DB next = nya.run(() => new DB());
+			nya.run(() => next.historyDb.load());
+			Assert.Empty(next.historyDb.hisTbl);
+		}
+
+		[Fact]
+		public void aClickOnAHistoryTabOpensItsThread()
+		{
+			openBoard("newsplus");
+			openThread(CAT);
+			openThread(SUN);
+			var his = f.BBS.historyDb.hisTbl;
+			int k = nya.run(() => Enumerable.Range(0, his.Count).First(i => ((DB.OkiniData)his[i]).filename == CAT));
+			Label tab = (Label)ctl<System.Collections.ArrayList>("tabBtms")[k];
+			Helpers.waitFor(() => nya.run(() => tab.Visible), 10);
+			nya.run(() => { Helpers.call(tab, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 3, 3, 0)); Helpers.call(tab, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 3, 3, 0)); });
+			Assert.Equal(CAT, nya.run(() => f.viewTopi.id));
 		}
 
 		[Fact]
