@@ -133,6 +133,24 @@ namespace nya.Tests
 		}
 
 		[Fact]
+		public void anItemAddedToTheBoardMenuShowsAtItsEnd()
+		{
+			int[] old = AppStatus.softKeyMenu1;
+			try {
+				dialog(new[] { 9 }, d => {
+					d.UCSET10.comboBox24.SelectedIndex = 0;	// カテゴリ・板
+					ListView items = Helpers.get<ListView>(d.UCSET10, "listView3"), menu = Helpers.get<ListView>(d.UCSET10, "listView4");
+					foreach (ListViewItem i in items.Items) i.Selected = i.Text == "設定";
+					Helpers.call(d.UCSET10, "lv3DblClk", items, EventArgs.Empty);
+					Assert.Equal("設定", menu.Items[menu.Items.Count - 1].Text);
+				});
+				Assert.Equal(3, AppStatus.softKeyMenu1[AppStatus.softKeyMenu1.Length - 1]);
+			} finally {
+				AppStatus.softKeyMenu1 = old;
+			}
+		}
+
+		[Fact]
 		public void anNgWordAddedOnTheNgPageIsSavedAndLoadedBack()
 		{
 			List<string> old = AppStatus.NGword;
