@@ -33,14 +33,16 @@ namespace nya.Tests
 				string n = Path.GetFileName(f);
 				if (n.EndsWith(".dat") || n.EndsWith(".ini") || n.StartsWith("NG") || n == "TextPattern.txt") File.Delete(f);
 			}
-			File.WriteAllText(Path.Combine(binDir, "nya.ini"), "iniVersion=2\nhttpProxyR=127.0.0.1:" + port + "\nhttpProxyW=127.0.0.1:" + port + "\n");
+			// the server as the 接続 page saves it: an entry of proxyTBL (UA, UA, proxy, ID, password) chosen by proxyR and proxyW
+			File.WriteAllText(Path.Combine(binDir, "nya.ini"), "iniVersion=2\nproxyTBL=sboardserver\\ta\\\\t\\\\t127.0.0.1:" + port + "\\\\t\\\\t\nproxyR=boardserver\nproxyW=boardserver\n");
 			ui = new Thread(() => typeof(Form1).Assembly.EntryPoint.Invoke(null, null)) { IsBackground = true };
 			ui.Start();
 			Helpers.waitFor(() => Form1.mainForm != null && Form1.mainForm.IsHandleCreated, 60);
 			form = Form1.mainForm;
 			Helpers.answerDialogs();
-			// start-up runs on the UI thread; a call that gets through has waited for it
-			Helpers.waitFor(() => { run(() => { }); return AppStatus.logDir != null; }, 60);
+			// start-up runs on the UI thread, letting calls in at its DoEvents: it has ended when it has set
+			// DUpdateTP1 and cleared formInitThread
+			Helpers.waitFor(() => run(() => form.DUpdateTP1 != null && form.formInitThread == null), 60);
 		}
 
 		public void run(Action a) { form.Invoke((MethodInvoker)delegate { a(); }); }
