@@ -218,6 +218,15 @@ namespace nya.Tests
 			} finally { Helpers.answer = DialogResult.OK; File.WriteAllText(info, text); }
 		}
 
+		// Yes starts nyaUpdate.exe from nya's own folder: nya's build puts it there
+		[Fact]
+		public void nyaUpdateIsBuiltBesideNya()
+		{
+			string dir = NyaFixture.binDir.Replace(Path.Combine("tests", "nya.Tests"), "001_nya");
+			Assert.True(File.Exists(Path.Combine(dir, "nya.exe")));
+			Assert.True(File.Exists(Path.Combine(dir, "nyaUpdate.exe")));
+		}
+
 		[Fact]
 		public void theWheelMovesTheBoardListAndAPhotoGetsAThumbnailOfThumbnailSize()
 		{
