@@ -25,7 +25,7 @@ namespace nya.Tests
 		void call(string n, params object[] a) { nya.run(() => Helpers.call(nya.form, n, a)); }
 		int msgCount { get { lock (Helpers.messages) return Helpers.messages.Count; } }
 		void waitMessage(int from, string text) { Helpers.waitFor(() => { lock (Helpers.messages) return Helpers.messages.Skip(from).Any(m => m.Contains(text)); }, 20); }
-		static byte[] png(int w, int h, ImageFormat f) { using (Bitmap b = new Bitmap(w, h)) using (MemoryStream m = new MemoryStream()) { b.Save(m, f); return m.ToArray(); } }
+		static byte[] png(int w, int h, ImageFormat f, PixelFormat p = PixelFormat.Format32bppArgb) { using (Bitmap b = new Bitmap(w, h, p)) using (MemoryStream m = new MemoryStream()) { b.Save(m, f); return m.ToArray(); } }
 
 		// 板一覧が未取得なら「更新」で取る
 		void boards()
@@ -60,6 +60,18 @@ namespace nya.Tests
 		}
 
 		void closeViewer() { nya.run(() => { Helpers.call(nya.form, "viewImage_close"); nya.form.selectTab(0); }); }
+
+		// 投稿のリンクを押し、出たメニュー(Show は選ぶまで待つ)の item を選ぶ
+		void pickLink(string url, string item)
+		{
+			ContextMenu cm = get<ContextMenu>("contextMenu1");
+			var done = nya.form.BeginInvoke((MethodInvoker)delegate { Helpers.call(nya.form, "pictViewer", url); });
+			Helpers.waitFor(() => nya.run(() => { var w = Helpers.get<Control>(cm, "Wnd"); return w != null && w.Visible; }), 10);
+			try { nya.run(() => cm.MenuItems.Cast<MenuItem>().First(m => m.Text == item).PerformClick()); }
+			finally { nya.run(() => Helpers.call(Helpers.get<object>(cm, "tracker"), "Deactivate")); nya.form.EndInvoke(done); }
+		}
+
+		void rotate() { nya.run(() => get<MenuItem>("imageViewMenuI").MenuItems.Cast<MenuItem>().First(m => m.Text == "90度回転").PerformClick()); }
 
 		[Fact]
 		public void aThreadLinkingAnImageShowsItsThumbnailAndTheViewerZooms()
@@ -117,19 +129,34 @@ namespace nya.Tests
 			using (var z = new ICSharpCode.SharpZipLib.Zip.ZipOutputStream(File.Create(Path.Combine(nya.data, "img.example/pics.zip")))) {
 				foreach (var e in new[] { Tuple.Create("b.png", 20, 10), Tuple.Create("a.png", 30, 40) }) {
 					z.PutNextEntry(new ICSharpCode.SharpZipLib.Zip.ZipEntry(e.Item1));
-					byte[] b = png(e.Item2, e.Item3, ImageFormat.Png);
+					byte[] b = png(e.Item2, e.Item3, ImageFormat.Png, PixelFormat.Format1bppIndexed);
 					z.Write(b, 0, b.Length);
 				}
 			}
-			// 「ダウンロード」してから「ZIPで開く」
-			nya.run(() => { set(nya.form, "picUrl", "http://img.example/pics.zip"); Helpers.call(nya.form, "imgDownload", null, EventArgs.Empty); });
-			Helpers.waitFor(() => File.Exists(Path.Combine(temp, "pics.zip")) && nya.run(() => nya.form.connectFlg) == 0, 20);
-			call("OpenImageViewZip", null, EventArgs.Empty);
+			// zip のリンクから「ZIPで開く」: 取得して開く
+			pickLink("http://img.example/pics.zip", "ZIPで開く");
 			Func<int> w = () => nya.run(() => Helpers.get<Bitmap>(nya.form, "Picture").Width);
-			Assert.True(get<bool>("viewImageZV"));
-			Assert.Equal(30, w());
+			Helpers.waitFor(() => get<bool>("viewImageZV") && w() == 30, 20);
+			rotate();
+			Assert.Equal(40, w());
 			call("imageViewZV_F");
 			Assert.Equal(20, w());
+			closeViewer();
+		}
+
+		[Fact]
+		public void aTwoColourPngRotatesAndTheRotatedPictureIsShown()
+		{
+			File.WriteAllBytes(Path.Combine(nya.data, "img.example/bw.png"), png(40, 20, ImageFormat.Png, PixelFormat.Format1bppIndexed));
+			pickLink("http://img.example/bw.png", "内蔵ImageViewerで開く");
+			Helpers.waitFor(() => get<bool>("viewImageMode") && get<Bitmap>("Picture") != null, 20);
+			rotate();
+			Assert.Equal(new Size(20, 40), nya.run(() => Helpers.get<Bitmap>(nya.form, "Picture").Size));
+			// 画面には縦長の黒い絵が全体表示で描かれている
+			Bitmap shown = get<Bitmap>("PictureBMP");
+			int s = nya.run(() => Math.Min(shown.Width * 100 / 20, shown.Height * 100 / 40)), x = 20 * s / 100, y = 20 * s / 100;
+			Assert.Equal(Color.Black.ToArgb(), nya.run(() => shown.GetPixel(x / 2, y).ToArgb()));
+			Assert.Equal(Color.WhiteSmoke.ToArgb(), nya.run(() => shown.GetPixel(x + 3, y).ToArgb()));
 			closeViewer();
 		}
 

@@ -246,6 +246,7 @@ namespace nya
                     this.imageUrl = uri;
 
                     this.contextMenu1.MenuItems.Clear();
+                    this.contextMenu1.MenuItems.Add(this.menuItem11); // ZIPで開く: picUrl の zip を取得して中の画像を表示
 
                     string path = FileLib.logdir(AppStatus.logDir) + @"\temp\" + Path.GetFileName(uri);
                     if (File.Exists(path)) { flag5 = true; }

@@ -181,6 +181,7 @@ namespace nya
       					Picture = null;
       					//				
     				  	Picture = new Bitmap(ms);
+    				  	using (Bitmap b = Picture) Picture = new Bitmap(b); // 端末の Bitmap と同じく画面の形式(ここでは 32bit)にする。パレット画像のままでは回転の LockBits が通らない
     				  	//
     				  	imgsize_ox = Picture.Width;
 							imgsize_oy = Picture.Height;
@@ -308,6 +309,7 @@ namespace nya
     						// PictureRs is disposed and nulled right after cloning so viewImage
     						// does not treat the full-size load as a resized copy.
     						PictureRs = new Bitmap(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(filePath)));
+    						using (Bitmap b = PictureRs) PictureRs = new Bitmap(b); // 端末の Bitmap と同じく画面の形式(ここでは 32bit)にする。パレット画像のままでは回転の LockBits が通らない
     						//
     						Picture = (Bitmap)PictureRs.Clone();
     						PictureRs.Dispose();
@@ -1253,6 +1255,9 @@ namespace nya
 						viewImage();
 					}
 				}
+				//	縮小コピー(PictureRs)は回転前の画像のまま。倍率をどの値とも違う -1 にして、回転後の画像から作り直させて全体表示
+				imgScale = -1;
+				viewImage_all();
 			}
 		}
 		//

@@ -129,7 +129,6 @@ namespace nya
 			// contextMenu2
 			// 
 			this.contextMenu2.MenuItems.Add(this.menuItem10);
-			this.contextMenu2.MenuItems.Add(this.menuItem11);
 			// 
 			// menuItem10
 			// 
