@@ -145,6 +145,14 @@ namespace nya.Tests
 					Assert.Equal("設定", menu.Items[menu.Items.Count - 1].Text);
 				});
 				Assert.Equal(3, AppStatus.softKeyMenu1[AppStatus.softKeyMenu1.Length - 1]);
+				// the page's own defaults (デフォルト) hold an item it does not show; then cancel
+				dialog(new[] { 9 }, d => {
+					ListView items = Helpers.get<ListView>(d.UCSET10, "listView3"), menu = Helpers.get<ListView>(d.UCSET10, "listView4");
+					Helpers.call(d.UCSET10, "button33_Click", null, EventArgs.Empty);
+					foreach (ListViewItem i in items.Items) i.Selected = i.Text == "設定";
+					Helpers.call(d.UCSET10, "lv3DblClk", items, EventArgs.Empty);
+					Assert.Equal("設定", menu.Items[menu.Items.Count - 1].Text);
+				}, false);
 			} finally {
 				AppStatus.softKeyMenu1 = old;
 			}

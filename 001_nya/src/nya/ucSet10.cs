@@ -413,8 +413,8 @@ namespace nya
                     nt[nt.Length - 1] = (int)skmBM[listView3.SelectedIndices[0]];
                     softKeyMenu[skmTbl] = nt;
                     setList((int[])tab1M[skmTbl], (int[])softKeyMenu[skmTbl]);
-                    listView4.Items[nt.Length - 1].Focused = true;
-                    listView4.EnsureVisible(nt.Length - 1);
+                    listView4.Items[listView4.Items.Count - 1].Focused = true;
+                    listView4.EnsureVisible(listView4.Items.Count - 1);
                 }
             }
         }
@@ -453,8 +453,8 @@ namespace nya
                     if (selItem >= listView4.Items.Count) selItem = listView4.Items.Count - 1;
                     if (selItem >= 0)
                     {
-                        listView4.Items[nt.Length - 1].Focused = true;
-                        listView4.EnsureVisible(nt.Length - 1);
+                        listView4.Items[selItem].Focused = true;
+                        listView4.EnsureVisible(selItem);
                     }
                 }
             }
