@@ -40,6 +40,10 @@ namespace nya.Tests
 			if (DateTime.UtcNow < before.AddSeconds(1)) File.SetLastWriteTimeUtc(dat, before.AddSeconds(1));
 		}
 
+		// The program's log is trimmed from the front as it grows: a mark finds where a job's part begins.
+		public static string mark() { string m = "\r\n#" + Guid.NewGuid().ToString("N") + "\r\n"; lock (nya.AppStatus.appLog) nya.AppStatus.appLog.Append(m); return m; }
+		public static string since(string mark) { string s = nya.AppStatus.appLog.ToString(); int i = s.IndexOf(mark); return i < 0 ? "" : s.Substring(i); }
+
 		public static int freePort()
 		{
 			TcpListener t = new TcpListener(IPAddress.Loopback, 0);

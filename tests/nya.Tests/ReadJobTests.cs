@@ -82,17 +82,14 @@ namespace nya.Tests
 		string openThread(int row, Func<bool> done = null)
 		{
 			closeThread();
-			string mark = mark_();
+			string mark = Helpers.mark();
 			string title = nya.run(() => "[" + ((DB.TopicData)topis.Data.Item(row).tag).title + "]");
 			nya.run(() => { Helpers.call(f, "selectTab", 2); topis.setCursorPos(row + 1); f.topiKeyDowmItemSel(null, topis.Data.Item(row).tag, row, 0); });
 			// this thread's part of the fetch log ends with its time (another job's part may come first)
-			if (AppStatus.local == 0) Helpers.waitFor(() => { string s = since(mark); int i = s.IndexOf(title); return i >= 0 && s.IndexOf("time：", i) > 0 && (done == null || done()); }, 20);
+			if (AppStatus.local == 0) Helpers.waitFor(() => { string s = Helpers.since(mark); int i = s.IndexOf(title); return i >= 0 && s.IndexOf("time：", i) > 0 && (done == null || done()); }, 20);
 			System.Threading.Thread.Sleep(300);
-			return since(mark);
+			return Helpers.since(mark);
 		}
-		// the program's log is trimmed from the front as it grows: a mark finds where a job's part begins
-		static string mark_() { string m = "\r\n#" + Guid.NewGuid().ToString("N") + "\r\n"; lock (AppStatus.appLog) AppStatus.appLog.Append(m); return m; }
-		static string since(string mark) { string s = AppStatus.appLog.ToString(); int i = s.IndexOf(mark); return i < 0 ? "" : s.Substring(i); }
 		string thread(string key, params string[] posts)
 		{
 			string dat = datOf("news.2ch.net", "news", key);
@@ -313,10 +310,10 @@ namespace nya.Tests
 			key(18);   // retypeset
 			Assert.Equal(lines, nya.run(() => tv.MaxLine));
 			Assert.Contains("ログの二つ目", text);
-			string mark = mark_();
+			string mark = Helpers.mark();
 			key(17);   // saisyutoku
-			Helpers.waitFor(() => since(mark).Contains("time："), 20);
-			Assert.Contains("新規取得", since(mark));
+			Helpers.waitFor(() => Helpers.since(mark).Contains("time："), 20);
+			Assert.Contains("新規取得", Helpers.since(mark));
 			Assert.Equal(File.ReadAllText(dat, sjis), File.ReadAllText(log, sjis));
 			key(26);   // deleteLog
 			Assert.False(File.Exists(log));

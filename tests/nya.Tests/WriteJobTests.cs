@@ -47,7 +47,7 @@ namespace nya.Tests
 
 		void openThread(string id)
 		{
-			var x1 = lv("wmListViewX1"); int r = row(x1, id); string m = mark();
+			var x1 = lv("wmListViewX1"); int r = row(x1, id); string m = Helpers.mark();
 			nya.run(() => { x1.setCursorPos(r + 1); Helpers.call(f, "topiKeyDowmItemSel", null, x1.Data[r].tag, r, 0); });
 			Helpers.waitFor(() => nya.run(() => f.viewTopiTSDT != null && !f.viewTopiTSDT.chkBusyFlg() && f.viewTopiTSDT.TSText.Length > 0), 20);
 			fetched(m, nya.run(() => ((DB.TopicData)x1.Data[r].tag).title));
@@ -55,8 +55,7 @@ namespace nya.Tests
 
 		// A thread's fetch is over when its part of the program's log, after a mark, ends with its
 		// time (a fetch still going would mark the thread in the next job's thread list).
-		string mark() { string m = "#" + Guid.NewGuid().ToString("N"); lock (AppStatus.appLog) AppStatus.appLog.Append(m); return m; }
-		void fetched(string mark, string title) { Helpers.waitFor(() => { string s = AppStatus.appLog.ToString(); int i = s.IndexOf(mark); i = i < 0 ? -1 : s.IndexOf("[" + title + "]", i); return i >= 0 && s.IndexOf("time：", i) > 0; }, 20); }
+		void fetched(string mark, string title) { Helpers.waitFor(() => { string s = Helpers.since(mark); int i = s.IndexOf("[" + title + "]"); return i >= 0 && s.IndexOf("time：", i) > 0; }, 20); }
 
 		// The write tab (function 61), its fields, then its post button; the watcher confirms.
 		void post(string title, string name, bool sage, string msg)
@@ -232,7 +231,7 @@ namespace nya.Tests
 			openBoard("newsplus");
 			addOkini(CAT);
 			nya.run(() => Helpers.call(f, "selectTab", 1));
-			int k = row(lv("wmListViewX2"), CAT); string m = mark();
+			int k = row(lv("wmListViewX2"), CAT); string m = Helpers.mark();
 			f.BeginInvoke((MethodInvoker)delegate { Helpers.call(f, "keyFuncProc", 71, Keys.None); });
 			dialog<Form10>(d => { d.wmListViewX1.setCursorPos(k + 1); Helpers.call(d, "menuItem1_Click", null, EventArgs.Empty); });
 			Helpers.waitFor(() => nya.run(() => tab() == 3 && f.viewTopi.id == CAT), 20);
