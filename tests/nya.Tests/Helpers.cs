@@ -43,6 +43,8 @@ namespace nya.Tests
 		// The program's log is trimmed from the front as it grows: a mark finds where a job's part begins.
 		public static string mark() { string m = "\r\n#" + Guid.NewGuid().ToString("N") + "\r\n"; lock (nya.AppStatus.appLog) nya.AppStatus.appLog.Append(m); return m; }
 		public static string since(string mark) { string s = nya.AppStatus.appLog.ToString(); int i = s.IndexOf(mark); return i < 0 ? "" : s.Substring(i); }
+		// A thread's fetch is over when its part of the log after the mark ends with its time (another job's part may come first).
+		public static bool fetched(string mark, string title) { string s = since(mark); int i = s.IndexOf("[" + title + "]"); return i >= 0 && s.IndexOf("time：", i) > 0; }
 
 		public static int freePort()
 		{

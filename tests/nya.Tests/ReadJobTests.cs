@@ -83,10 +83,9 @@ namespace nya.Tests
 		{
 			closeThread();
 			string mark = Helpers.mark();
-			string title = nya.run(() => "[" + ((DB.TopicData)topis.Data.Item(row).tag).title + "]");
+			string title = nya.run(() => ((DB.TopicData)topis.Data.Item(row).tag).title);
 			nya.run(() => { Helpers.call(f, "selectTab", 2); topis.setCursorPos(row + 1); f.topiKeyDowmItemSel(null, topis.Data.Item(row).tag, row, 0); });
-			// this thread's part of the fetch log ends with its time (another job's part may come first)
-			if (AppStatus.local == 0) Helpers.waitFor(() => { string s = Helpers.since(mark); int i = s.IndexOf(title); return i >= 0 && s.IndexOf("time：", i) > 0 && (done == null || done()); }, 20);
+			if (AppStatus.local == 0) Helpers.waitFor(() => Helpers.fetched(mark, title) && (done == null || done()), 20);
 			System.Threading.Thread.Sleep(300);
 			return Helpers.since(mark);
 		}

@@ -50,12 +50,10 @@ namespace nya.Tests
 			var x1 = lv("wmListViewX1"); int r = row(x1, id); string m = Helpers.mark();
 			nya.run(() => { x1.setCursorPos(r + 1); Helpers.call(f, "topiKeyDowmItemSel", null, x1.Data[r].tag, r, 0); });
 			Helpers.waitFor(() => nya.run(() => f.viewTopiTSDT != null && !f.viewTopiTSDT.chkBusyFlg() && f.viewTopiTSDT.TSText.Length > 0), 20);
-			fetched(m, nya.run(() => ((DB.TopicData)x1.Data[r].tag).title));
+			// a fetch still going would mark the thread in the next job's thread list
+			string title = nya.run(() => ((DB.TopicData)x1.Data[r].tag).title);
+			Helpers.waitFor(() => Helpers.fetched(m, title), 20);
 		}
-
-		// A thread's fetch is over when its part of the program's log, after a mark, ends with its
-		// time (a fetch still going would mark the thread in the next job's thread list).
-		void fetched(string mark, string title) { Helpers.waitFor(() => { string s = Helpers.since(mark); int i = s.IndexOf("[" + title + "]"); return i >= 0 && s.IndexOf("time：", i) > 0; }, 20); }
 
 		// The write tab (function 61), its fields, then its post button; the watcher confirms.
 		void post(string title, string name, bool sage, string msg)
@@ -235,7 +233,7 @@ namespace nya.Tests
 			f.BeginInvoke((MethodInvoker)delegate { Helpers.call(f, "keyFuncProc", 71, Keys.None); });
 			dialog<Form10>(d => { d.wmListViewX1.setCursorPos(k + 1); Helpers.call(d, "menuItem1_Click", null, EventArgs.Empty); });
 			Helpers.waitFor(() => nya.run(() => tab() == 3 && f.viewTopi.id == CAT), 20);
-			fetched(m, f.viewTopi.title);
+			Helpers.waitFor(() => Helpers.fetched(m, f.viewTopi.title), 20);
 		}
 
 		[Fact]
