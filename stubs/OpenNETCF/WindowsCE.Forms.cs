@@ -9,8 +9,34 @@ namespace OpenNETCF.Windows.Forms
     // Subclasses a window: every message of the assigned handle (but a move meant for a child)
     // passes through the Compact Framework style WndProc below, and base.WndProc hands it on to
     // the window's own handling.
-    public class NativeWindow : System.Windows.Forms.NativeWindow
+    // Mono shows a ListView's items in a child window of its own (ListView.ItemControl), where the
+    // device's ListView is one window: a double click there is handed on to this WndProc too.
+    public class NativeWindow : System.Windows.Forms.NativeWindow, IMessageFilter
     {
+        bool handedOn;
+
+        public new void AssignHandle(System.IntPtr handle)
+        {
+            base.AssignHandle(handle);
+            Application.AddMessageFilter(this);
+            Control.FromHandle(handle).Disposed += delegate { Application.RemoveMessageFilter(this); };
+        }
+
+        public bool PreFilterMessage(ref System.Windows.Forms.Message m)
+        {
+            Control c = m.Msg == 0x203 ? Control.FromHandle(m.HWnd) : null;
+            if (c != null && c.GetType().Name == "ItemControl" && c.Parent.Handle == Handle)
+            {
+                int x = (short)(long)m.LParam + c.Left, y = (short)((long)m.LParam >> 16) + c.Top;
+                Microsoft.WindowsCE.Forms.Message ce = Microsoft.WindowsCE.Forms.Message.Create(Handle, m.Msg, m.WParam, (System.IntPtr)((y << 16) | (x & 0xffff)));
+                // the child has handled it already: the copy goes no further than WndProc
+                handedOn = true;
+                WndProc(ref ce);
+                handedOn = false;
+            }
+            return false;
+        }
+
         protected override void WndProc(ref System.Windows.Forms.Message m)
         {
             // Mono sends a window a WM_MOUSEMOVE as the pointer enters it, even on its way into a
@@ -28,6 +54,7 @@ namespace OpenNETCF.Windows.Forms
 
         protected virtual void WndProc(ref Microsoft.WindowsCE.Forms.Message m)
         {
+            if (handedOn) return;
             System.Windows.Forms.Message w = System.Windows.Forms.Message.Create(m.HWnd, m.Msg, m.WParam, m.LParam);
             w.Result = m.Result;
             DefWndProc(ref w);

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -30,7 +31,8 @@ namespace nya.Tests
 
 		// Opens the dialog, selects the pages (each is built when first selected), changes them and
 		// presses OK or Cancel through the menu item's handler; returns when setting() has returned.
-		void dialog(int[] pages, Action<Form2> change, bool ok = true)
+		// With until, the dialog's own message loop runs until it holds before OK or Cancel.
+		void dialog(int[] pages, Action<Form2> change, bool ok = true, Func<Form2, bool> until = null)
 		{
 			bool done = false;
 			Exception error = null;
@@ -43,8 +45,9 @@ namespace nya.Tests
 			nya.run(() => {
 				foreach (int p in pages) Helpers.get<TabControl>(d, "tabControl1").SelectedIndex = p;
 				change(d);
-				Helpers.call(d, ok ? "menuItem1_Click_1" : "menuItem2_Click_1", d, EventArgs.Empty);
 			});
+			if (until != null) Helpers.waitFor(() => nya.run(() => until(d)), 10);
+			nya.run(() => Helpers.call(d, ok ? "menuItem1_Click_1" : "menuItem2_Click_1", d, EventArgs.Empty));
 			Helpers.waitFor(() => done, 20);
 			if (error != null) throw error;
 		}
@@ -153,6 +156,28 @@ namespace nya.Tests
 					Helpers.call(d.UCSET10, "lv3DblClk", items, EventArgs.Empty);
 					Assert.Equal("設定", menu.Items[menu.Items.Count - 1].Text);
 				}, false);
+			} finally {
+				AppStatus.softKeyMenu1 = old;
+			}
+		}
+
+		// A double click goes to the window that shows the list's items and reaches the page as the
+		// device's list window gets it.
+		[Fact]
+		public void aDoubleClickOnTheItemListAddsTheItemToTheMenu()
+		{
+			int[] old = AppStatus.softKeyMenu1;
+			try {
+				ListView items = null, menu = null;
+				dialog(new[] { 9 }, d => {
+					d.UCSET10.comboBox24.SelectedIndex = 0;	// カテゴリ・板
+					items = Helpers.get<ListView>(d.UCSET10, "listView3"); menu = Helpers.get<ListView>(d.UCSET10, "listView4");
+					foreach (ListViewItem i in items.Items) i.Selected = i.Text == "設定";
+					Type xp = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI");
+					var post = xp.GetMethods(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).First(m => m.Name == "PostMessage" && m.GetParameters().Length == 4);
+					post.Invoke(null, new object[] { Helpers.get<Control>(items, "item_control").Handle, Enum.ToObject(post.GetParameters()[1].ParameterType, 0x203), IntPtr.Zero, IntPtr.Zero });
+				}, true, d => menu.Items[menu.Items.Count - 1].Text == "設定");
+				Assert.Equal(3, AppStatus.softKeyMenu1[AppStatus.softKeyMenu1.Length - 1]);
 			} finally {
 				AppStatus.softKeyMenu1 = old;
 			}
