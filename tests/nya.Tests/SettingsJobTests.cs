@@ -140,15 +140,8 @@ namespace nya.Tests
 		{
 			int[] old = AppStatus.softKeyMenu1;
 			try {
-				dialog(new[] { 9 }, d => {
-					d.UCSET10.comboBox24.SelectedIndex = 0;	// カテゴリ・板
-					ListView items = Helpers.get<ListView>(d.UCSET10, "listView3"), menu = Helpers.get<ListView>(d.UCSET10, "listView4");
-					foreach (ListViewItem i in items.Items) i.Selected = i.Text == "設定";
-					Helpers.call(d.UCSET10, "lv3DblClk", items, EventArgs.Empty);
-					Assert.Equal("設定", menu.Items[menu.Items.Count - 1].Text);
-				});
-				Assert.Equal(3, AppStatus.softKeyMenu1[AppStatus.softKeyMenu1.Length - 1]);
 				// the page's own defaults (デフォルト) hold an item it does not show; then cancel
+				// (adding with AppStatus's defaults: aDoubleClickOnTheItemListAddsTheItemToTheMenu)
 				dialog(new[] { 9 }, d => {
 					ListView items = Helpers.get<ListView>(d.UCSET10, "listView3"), menu = Helpers.get<ListView>(d.UCSET10, "listView4");
 					Helpers.call(d.UCSET10, "button33_Click", null, EventArgs.Empty);
