@@ -70,8 +70,9 @@ namespace nya.Tests
 				for (int i = 0; i < boards.Data.Count; i++) if (boards.Data.Item(i).Title == board) boards.setCursorPos(i + 1);
 				Helpers.call(f, "lv2DblClk", null, EventArgs.Empty);
 			});
+			// the list is built again until the board's fetch has ended
 			int row = -1;
-			Helpers.waitFor(() => (row = rowOf(key)) >= 0, 20);
+			Helpers.waitFor(() => !nya.run(() => f.viewBoard.updateFlg) && (row = rowOf(key)) >= 0, 20);
 			return row;
 		}
 		int rowOf(string key)
@@ -137,7 +138,6 @@ namespace nya.Tests
 			thread("1700001291", post("Tw11", "一", "二度更新スレ"));
 			for (int i = 0; i < 2; i++) {
 				openBoard("ニュース", "ニュース速報", "1700001291");
-				Helpers.waitFor(() => !nya.run(() => f.viewBoard.updateFlg), 20);
 			}
 			openThread(rowOf("1700001291"));
 			closeThread();
