@@ -175,6 +175,7 @@ namespace nya
 			// below also apply to tab1mentR and tab1mentL.
 			menuItem4 = tab1mentR;
 			menuItem5 = tab1mentL;
+			softMenuW02 = menuItem5; // the rebuild that formInit's selectTab(0) left pending installs this one, not the tab1mentL that setMenuItem has replaced
 			
 			// Clearing the submenu lets this key run its action directly instead of opening a
 			// list.
