@@ -154,6 +154,35 @@ namespace nya.Tests
 			}
 		}
 
+		// The page's defaults (デフォルト) hold ids it does not show (81 on カテゴリ・板): the row taken
+		// out or moved is the one selected, the unshown id keeps its place, and a cancelled move is not kept.
+		[Fact]
+		public void theMenuPageRemovesAndMovesTheSelectedRowAndOnlyOkKeepsIt()
+		{
+			int[] old1 = AppStatus.softKeyMenu1, was2 = (int[])AppStatus.softKeyMenu2.Clone();
+			Func<Form2, ListView> menu = d => Helpers.get<ListView>(d.UCSET10, "listView4");
+			try {
+				dialog(new[] { 9 }, d => {
+					Helpers.call(d.UCSET10, "button33_Click", null, EventArgs.Empty);
+					foreach (ListViewItem i in menu(d).Items) i.Selected = i.Text == "お気に入りに追加";
+					Helpers.call(d.UCSET10, "lv4DblClk", menu(d), EventArgs.Empty);
+				});
+				Assert.Equal(new[] { 4, 11, 81, 12, 0, 24, 10, 20 }, AppStatus.softKeyMenu1);
+				dialog(new[] { 9 }, d => {
+					Helpers.call(d.UCSET10, "button33_Click", null, EventArgs.Empty);
+					Helpers.call(d.UCSET10, "listViewItemMove", menu(d), 7, -1);	// システム up
+				});
+				Assert.Equal(new[] { 4, 11, 81, 12, 9, 0, 24, 20, 10 }, AppStatus.softKeyMenu1);
+				dialog(new[] { 9 }, d => {
+					d.UCSET10.comboBox24.SelectedIndex = 1;	// おきにいり
+					Helpers.call(d.UCSET10, "listViewItemMove", menu(d), 0, 1);	// 巡回 down
+				}, false);
+				Assert.Equal(was2, AppStatus.softKeyMenu2);
+			} finally {
+				AppStatus.softKeyMenu1 = old1; AppStatus.softKeyMenu2 = was2;
+			}
+		}
+
 		// A double click goes to the window that shows the list's items and reaches the page as the
 		// device's list window gets it.
 		[Fact]

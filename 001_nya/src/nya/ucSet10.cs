@@ -380,10 +380,12 @@ namespace nya
                 }
             }
             LV.Items.Insert(pos, lvi);
-            for (int i = 0; i < LV.Items.Count; i++)
+            int[] nt = (int[])((int[])softKeyMenu[skmTbl]).Clone(); // a copy: only OK hands the list on
+            for (int i = 0, row = 0; i < nt.Length; i++)
             {
-                ((int[])softKeyMenu[skmTbl])[i] = (int)LV.Items[i].Tag;
+                if (menutbl.ContainsKey(nt[i])) nt[i] = (int)LV.Items[row++].Tag; // an id the list does not show keeps its place
             }
+            softKeyMenu[skmTbl] = nt;
             LV.Items[pos].Selected = true;
             LV.Items[pos].Focused = true;
             LV.EnsureVisible(pos);
@@ -438,10 +440,10 @@ namespace nya
                 {
                     int selItem = listView4.SelectedIndices[0];
                     int[] nt = new int[((int[])softKeyMenu[skmTbl]).Length - 1];
-                    int pos = 0;
+                    int pos = 0, row = 0;
                     for (int i = 0; i < ((int[])softKeyMenu[skmTbl]).Length; i++)
                     {
-                        if (selItem != i)
+                        if (!menutbl.ContainsKey(((int[])softKeyMenu[skmTbl])[i]) || row++ != selItem) // rows are the ids the list shows
                         {
                             nt[pos] = ((int[])softKeyMenu[skmTbl])[i];
                             pos++;
