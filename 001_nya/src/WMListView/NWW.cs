@@ -48,14 +48,7 @@ namespace WMListView
 			switch (m.Msg)
 			{
 				case WM_MOUSEMOVE:
-					x = (int)m.WParam;
-					y = (int)m.LParam;
-					if (this.mouseWheelHandler != null)
-					{
-						// Raw WParam becomes both X and Delta and raw LParam becomes Y, with no
-						// unpacking of coordinates or wheel amount.
-						this.mouseWheelHandler(this, new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.None,0,x,y,x));
-					}
+					base.WndProc (ref m);
 					break;
 
 				case WM_MOUSEWHEEL:
@@ -64,6 +57,10 @@ namespace WMListView
 					if (this.mouseWheelHandler != null)
 					{
 						this.mouseWheelHandler(this, new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.None,0,x,y,x));
+					}
+					else
+					{
+						base.WndProc (ref m);
 					}
 					break;
 				case WM_LBUTTONDBLCLK:
@@ -74,8 +71,6 @@ namespace WMListView
 					base.WndProc (ref m);
 					break;
 				default:
-					// Only messages other than move and wheel reach default handling; those two
-					// are consumed here even when nobody subscribes.
 					base.WndProc (ref m);
 					break;
 				}
