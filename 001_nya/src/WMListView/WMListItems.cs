@@ -474,6 +474,7 @@ namespace WMListView
                     if ((string)wmlvidara[7] != "") //削除フラグ
                     {
                         wmlvi.imageNo = 11; //dat落ち
+                        listitemPool.Add(wmlvi);
                     }
                     else
                     {
