@@ -624,8 +624,8 @@ namespace WMListView
                 selectIndex = 1;
                 cursorPos = 1;
                 cursorPosBak = 0;
-                viewList();
                 setCursorPos(a);
+                viewList();
 
                 if (delGe.UC_getUCFocus(this))
                 {   // アクティブ
@@ -1774,7 +1774,7 @@ namespace WMListView
             if (rpl > Data.Count)
             {
                 viewLine = 0;
-                cursorPos = 1;
+                cursorPos = Data.Count;
             }
             else
             {
@@ -2567,8 +2567,8 @@ namespace WMListView
                     {
                         selectIndex = 0;
                     }
-                    selectIndex = viewLine + cursorPos;
                     viewLine = selectIndex;
+                    selectIndex = viewLine + cursorPos;
                     viewList();
                     delGe.PBox_PBoxUpDate(pictureBox1);
                     printScrollBar();
