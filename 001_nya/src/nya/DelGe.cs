@@ -339,7 +339,7 @@ namespace nya
             // regardless of how many tags there are. The stored value "0" is never read. An
             // empty-string tag is never added to the set.
             System.Collections.Hashtable db_list = new System.Collections.Hashtable();
-            for (int i = 1; i < tags.Length; i++)
+            for (int i = 0; i < tags.Length; i++)
             {
                 if (tags[i] != "") db_list[tags[i]] = "0";
             }
