@@ -14,6 +14,7 @@ namespace nya
 			string linktext = ((MenuItem)sender).Text;
 			if (linktext.StartsWith("http") || linktext.StartsWith("shttp")) {
 				pictViewer(linktext);
+				return;
 			}
 			if (linktext.StartsWith("ID:")) {
 				ldView(linktext.Substring(3));
