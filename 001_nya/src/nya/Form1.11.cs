@@ -290,7 +290,7 @@ namespace nya
                             this.openBBS(match.Groups[1].Value, match.Groups[3].Value, match.Groups[4].Value);
                             return;
                         }
-                        match = Regex.Match(uri, @"tp://([^/]+?)/(test/read\.cgi|test/r\.i|bbs/read\.cgi|bbs/read\.pl|read\.cgi)\?bbs=(.+)&key=(.+)(&st=.+)?", RegexOptions.IgnoreCase);
+                        match = Regex.Match(uri, @"tp://([^/]+?)/(test/read\.cgi|test/r\.i|bbs/read\.cgi|bbs/read\.pl|read\.cgi)\?bbs=(.+)&key=([^&]+)(&st=.+)?", RegexOptions.IgnoreCase);
                         if (match.Success)
                         {
                             this.openBBS(match.Groups[1].Value, match.Groups[3].Value, match.Groups[4].Value);
@@ -924,7 +924,7 @@ namespace nya
                     }
                     else
                     {
-                        match = Regex.Match(uri, @"tp://([^/]+?)/(test/read\.cgi|test/r\.i|bbs/read\.cgi|bbs/read\.pl|read\.cgi)\?bbs=(.+)&key=(.+)(&st=.+)?", RegexOptions.IgnoreCase);
+                        match = Regex.Match(uri, @"tp://([^/]+?)/(test/read\.cgi|test/r\.i|bbs/read\.cgi|bbs/read\.pl|read\.cgi)\?bbs=(.+)&key=([^&]+)(&st=.+)?", RegexOptions.IgnoreCase);
                         if (match.Success)
                         {
                             string host = match.Groups[1].Value;
