@@ -207,6 +207,16 @@ namespace nya.Tests
 		}
 
 		[Fact]
+		public void openURLOpensTheThreadOfAQueryFormAddressWithAStartPost()
+		{
+			boards();
+			openURL("http://news.2ch.net/test/read.cgi?bbs=newsplus&key=1700000001&st=2");
+			Helpers.waitFor(() => nya.run(() => nya.form.viewTopiTSDT != null && nya.form.viewTopi.id == "1700000001.dat" && !nya.form.viewTopiTSDT.chkBusyFlg() && nya.form.viewTopiTSDT.TSText.Length > 0), 20);
+			// 43 closes the thread's tab
+			nya.run(() => { nya.form.selectTab(3); Helpers.call(nya.form, "keyFuncProc", 43, Keys.None); nya.form.selectTab(0); });
+		}
+
+		[Fact]
 		public void theExternalApplicationKeyStartsTheProgramOfTheSettings()
 		{
 			string dir = Helpers.tempDir(), script = Path.Combine(dir, "app.sh"), mark = Path.Combine(dir, "ran");

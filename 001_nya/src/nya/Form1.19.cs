@@ -337,7 +337,7 @@ namespace nya
 						}
 						// Query form with bbs= and key=, matched without regard to case.
 						m = System.Text.RegularExpressions.Regex.Match(
-						url, @"tp://([^/]+?)/(test/read\.cgi|test/r\.i|bbs/read\.cgi|bbs/read\.pl|read\.cgi)\?bbs=(.+)&key=(.+)(&st=.+)?",
+						url, @"tp://([^/]+?)/(test/read\.cgi|test/r\.i|bbs/read\.cgi|bbs/read\.pl|read\.cgi)\?bbs=(.+)&key=([^&]+)(&st=.+)?",
 						System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 						if(m.Success) {
 							openBBS(m.Groups[1].Value, m.Groups[3].Value, m.Groups[4].Value);
