@@ -966,7 +966,7 @@ namespace nya
 			switch (tabSelectIndex)
 			{
 				case 0:
-					if (wmListViewX4.Focused && wmListViewX4.selectIndex >= 0)
+					if (wmListViewX4.Focused && wmListViewX4.selectIndex > 0)
 					{
 						DB.OKINIPOOL okp = null;
 						if (AppStatus.useOkiniCate)
@@ -987,7 +987,7 @@ namespace nya
 					}
 					break;
 				case 2:
-					if (wmListViewX1.Focused && wmListViewX1.selectIndex >= 0)
+					if (wmListViewX1.Focused && wmListViewX1.selectIndex > 0)
 					{
 						DB.OKINIPOOL okp = null;
 						if (AppStatus.useOkiniCate)
