@@ -77,7 +77,7 @@ namespace nya
                                     DB.Topics topics = BBS.topicDB.@get(datBBS2 + "/" + datURL2 + "/");
                                     if (topics != null)
                                     {
-                                        topicData = topics.@get(dbTopics.category, dbTopics.boardname, match.Groups[3].Value);
+                                        topicData = topics.@get(topics.category, topics.boardname, match.Groups[3].Value + ".dat");
                                         if (topicData == null)
                                         {
                                             topicData = topics.@add(match.Groups[3].Value + ".dat", match2.Groups[2].Value);
@@ -967,6 +967,7 @@ namespace nya
                     if (item.tag is DB.TopicData)
                     {
                         tag = (DB.TopicData)item.tag;
+                        topicData2 = null;
                         if (item.Title == "")
                         {
                             item.Title = this.updateTPgetTitle(tag);
