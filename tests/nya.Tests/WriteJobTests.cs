@@ -208,6 +208,28 @@ namespace nya.Tests
 		}
 
 		[Fact]
+		public void theChosenBoardFavouriteIsDeleted()
+		{
+			openBoard("newsplus");
+			var x4 = lv("wmListViewX4"); var x5 = lv("wmListViewX5");
+			nya.run(() => Helpers.call(f, "selectTab", 0));
+			string[] boards = nya.run(() => new[] { ((DB.CategoryData)x4.Data[0].tag).title, ((DB.CategoryData)x4.Data[1].tag).title });
+			// function 22 on the board list puts the board into the pool 板
+			for (int i = 1; i <= 2; i++)
+				Helpers.waitFor(() => nya.run(() => { f.Activate(); x4.Focus(); x4.setCursorPos(i); Helpers.call(f, "keyFuncProc", 22, Keys.None); return x4.Focused; }), 10);
+			Helpers.waitFor(() => okiniFile().Contains(boards[1]), 10);
+			nya.run(() => Helpers.call(f, "selectTab", 1));
+			int r = nya.run(() => Enumerable.Range(0, x5.Data.Count).First(i => x5.Data[i].Title == boards[0]));
+			// 項目削除 on that row
+			Helpers.waitFor(() => nya.run(() => { f.Activate(); x5.Focus(); x5.setCursorPos(r + 1); return x5.Focused; }), 10);
+			nya.run(() => Helpers.call(f, "menuItem1_Click", null, EventArgs.Empty));
+			string[] left = nya.run(() => f.BBS.okiniiriDb.get("板").okiniPL.Cast<DB.OkiniData>().Select(o => o.board).ToArray());
+			Assert.DoesNotContain(boards[0], left);
+			Assert.Contains(boards[1], left);
+			nya.run(() => { f.BBS.okiniiriDb.get("板").okiniPL.Clear(); f.BBS.okiniiriDb.save(); f.viewOkiniList(); });
+		}
+
+		[Fact]
 		public void aFavouriteMovedOneRowDownByKeysIsSavedThere()
 		{
 			openBoard("newsplus");

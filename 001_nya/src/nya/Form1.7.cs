@@ -517,8 +517,8 @@ namespace nya
 			}
 			else if (wmListViewX5.Focused)
 			{
-				// This index goes to op.delete unchanged, bounded by 0..okiniPL.Count-1.
-				int n = wmListViewX5.selectIndex;
+				// selectIndex is 1-based and is converted with -1 before op.delete, bounded by 0..okiniPL.Count-1.
+				int n = wmListViewX5.selectIndex - 1;
 				if (n >= 0)
 				{
 					DB.OKINIPOOL op = BBS.okiniiriDb.get("板");
@@ -545,6 +545,7 @@ namespace nya
 			//				全削除
 			if (wmListViewX2.Focused)
 			{
+				if (selectOkiPL == null) return;
 
 				selectOkiPL.okiniPL.Clear();
 
