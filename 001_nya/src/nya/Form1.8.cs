@@ -728,11 +728,11 @@ namespace nya {
             if (viewTopiTSDT != null && viewTopiTSDT.updatebusyFlag) {
                 flg = true;
             }
-            if (!flg) {
+            if (flg) {
                 DelGe.setPanelColor(mainForm.panel3, Color.Crimson);
                 mainForm.printIndicator();
             } else {
-                // While work is running, connectFlg is reset to 0 before the indicator is redrawn.
+                // Once no work is running, connectFlg is reset to 0 before the indicator is redrawn.
                 mainForm.connectFlg = 0;
                 mainForm.printIndicator();
                 DelGe.setPanelColor(panel3, Color.DodgerBlue);
