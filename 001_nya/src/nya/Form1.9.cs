@@ -328,6 +328,8 @@ namespace nya
     						}
     					}
     					//
+    					// 0 makes the view functions below rebuild the sizes for the new picture.
+    					imgScale = 0;
     					if(Picture != null)
     					{
 						  	// imageViewerDefSize 1 fits, 2 shows actual size, and any other value
@@ -630,6 +632,11 @@ namespace nya
 				public void viewImage_Fit()
 				{
     			//
+    			if(Picture == null)
+    			{
+    				return;
+    			}
+    			//
     			if(!viewImageMode)
     			{
     				return;
@@ -701,6 +708,8 @@ namespace nya
     				return;
     			}
     			//
+    			this.imgsize_ox = Picture.Width;
+					this.imgsize_oy = Picture.Height;
     			//表示サイズが既定でなければ処理
     			if(imgScale != 100)
     			{
@@ -803,7 +812,7 @@ namespace nya
 						{
 	    				// At 100 or more PictureRs must be null so viewImage takes the actual-size
 	    				// or scaled-crop path.
-	    				if(imgScale <= 100 && PictureRs != null)
+	    				if(PictureRs != null)
 	    				{
 								PictureRs.Dispose();
 								PictureRs = null;
@@ -899,8 +908,8 @@ namespace nya
 						}
 						else
 						{
-	    				// The test uses the previous imgScale, before it is overwritten.
-	    				if(imgScale <= 100 && PictureRs != null)
+	    				// Any resized copy is released so viewImage takes the actual-size or scaled-crop path.
+	    				if(PictureRs != null)
 	    				{
 								PictureRs.Dispose();
 								PictureRs = null;
@@ -1325,7 +1334,7 @@ namespace nya
    			else if(pixelFormat == 16)
    			{
 		    	tmpPicture = new Bitmap(wid90, hig90, PixelFormat.Format16bppRgb555);
-		    	dst = tmpPicture.LockBits(new Rectangle(0, 0, wid90, hig90), System.Drawing.Imaging.ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
+		    	dst = tmpPicture.LockBits(new Rectangle(0, 0, wid90, hig90), System.Drawing.Imaging.ImageLockMode.ReadWrite, PixelFormat.Format16bppRgb555);
    			}
     		//
     		if(src != null)
@@ -1492,7 +1501,7 @@ namespace nya
    			else if(pixelFormat == 16)
    			{
 		    	tmpPicture = new Bitmap(wid90, hig90, PixelFormat.Format16bppRgb555);
-		    	dst = tmpPicture.LockBits(new Rectangle(0, 0, wid90, hig90), System.Drawing.Imaging.ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
+		    	dst = tmpPicture.LockBits(new Rectangle(0, 0, wid90, hig90), System.Drawing.Imaging.ImageLockMode.ReadWrite, PixelFormat.Format16bppRgb555);
    			}
    			//
    			if(src != null)
