@@ -544,7 +544,9 @@ namespace nya {
                     }
                 } else if (tag is DB.TopicData) {
                     if ( wmListViewX5.Data.Count > 0 && wmListViewX5.selectIndex >= 0) {
-                        e.Handled = true;
+                        if (e != null) {
+                            e.Handled = true;
+                        }
                         // The board-list cursor counts from 1, so the row sits at selectIndex - 1.
                         // A category pool there shows that category's threads, and a favourite
                         // opens that board.
