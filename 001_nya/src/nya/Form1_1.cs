@@ -37,6 +37,7 @@ namespace nya
             int ph = this.Height;
             if ((pw == 0) || (ph == 0))
             {
+                jyunkaiInfoPrintWorkFlag = false;
                 jyunkaiInfoPrintWorkFlag1 = false;
                 return;
             }
@@ -158,7 +159,7 @@ namespace nya
                                             ss1 = ss1.Replace("%n", "");
                                             if (AppStatus.IconInfoOnOffFlag == false)
                                             {
-                                                if (ss.Length > 1)
+                                                if (ss.Length > 3)
                                                 {
                                                     int xx = Convert.ToInt32(ss[2]);
                                                     int yy = Convert.ToInt32(ss[3]);
@@ -243,6 +244,7 @@ namespace nya
             {
                 jyunkaiInfoW = 0;
                 jyunkaiInfoPanel_ini();
+                if (jyunkaiInfoBmp == null) return;
             }
 
             pictureBox8.Width = jyunkaiInfoW;
