@@ -517,7 +517,11 @@ namespace nya
 				AutoReloadFlg=false;
 				return;
 			}
-			if( wmTextViewX1.UDCurcorMode != 0) return;
+			if( wmTextViewX1.UDCurcorMode != 0)
+			{
+				AutoReloadFlg=false;
+				return;
+			}
 
 			// 自動読込
 			if( viewTopi != null && viewTopiTSDT != null 
