@@ -121,7 +121,7 @@ namespace nya
 
         private void textBox1_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
-            if (e.KeyChar < '0' && e.KeyChar > '9') e.Handled = true;
+            if ((e.KeyChar < '0' || e.KeyChar > '9') && !char.IsControl(e.KeyChar)) e.Handled = true;
             else if (e.KeyChar == '\r' || e.KeyChar == '\r')
             {
                 e.Handled = true;
