@@ -224,7 +224,9 @@ namespace nya {
                 }
             }
 
-            return Bmp;
+            Bitmap result = Bmp;
+            Bmp = null;
+            return result;
         }
 
         // WM_MacのBitmap.csより
