@@ -16,7 +16,7 @@ namespace nya
 	/// </summary>
 	public class downloadData
 	{
-		private static Thread DLThread;
+		private Thread DLThread;
 		private DB.Topics topis;
 		private System.Windows.Forms.Timer DLThreadTimer;
 		private string url = "";
@@ -45,13 +45,12 @@ namespace nya
 		}
 		
 		/// <summary>
-		/// Runs on the UI thread as the timer's Tick handler. The timer is only disabled, so it
-		/// stays alive after a finished download and aborts whatever DLThread holds at the next
-		/// tick.
+		/// Runs on the UI thread as the timer's Tick handler. The timer is disposed, and only
+		/// this instance's own download thread, while it runs, is aborted.
 		/// </summary>
 		private void stop(object sender, EventArgs e)
 		{
-			if(DLThreadTimer != null) DLThreadTimer.Enabled = false;
+			if(DLThreadTimer != null) { DLThreadTimer.Enabled = false; DLThreadTimer.Dispose(); }
 			if(DLThread != null)
 			{
 				DLThread.Abort();
@@ -128,6 +127,7 @@ namespace nya
 						while(readSize != 0);
 						// Only reached when the file could be opened, so the settings are reloaded
 						// only after a fresh copy has been written.
+						fs.Close();
 						topis.readSetting();
 					}
 				}
