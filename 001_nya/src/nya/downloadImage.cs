@@ -193,7 +193,7 @@ namespace nya
 
                                         //cookie取得用の補正済URLを求める
                                         //抽出用正規表現から取得URL情報を抽出
-                                        Match cookieURL = Regex.Match(html_info_org_url, Regex.Replace(ImageViewURLReplaceTbl[3], "$COOKIE={(.*)}", "$1"));
+                                        Match cookieURL = Regex.Match(html_info_org_url, Regex.Replace(ImageViewURLReplaceTbl[3], @"\$COOKIE=\{(.*)\}", "$1"));
                                         // The pattern inside $COOKIE={...} is applied to the
                                         // original URL and then replaced by field [2]. The result
                                         // is the referer for the cookie request.
@@ -212,7 +212,7 @@ namespace nya
                                         // and groups matched by [4] fill the $EXTRACTn
                                         // placeholders in the URL.
                                         string sEXTRACT2 = ""; //QQ＊特殊情報
-                                        Match cookieURL = Regex.Match(html_info_org_url, Regex.Replace(ImageViewURLReplaceTbl[3], "$EXTRACT={(.*)}", "$1"));
+                                        Match cookieURL = Regex.Match(html_info_org_url, Regex.Replace(ImageViewURLReplaceTbl[3], @"\$EXTRACT=\{(.*)\}", "$1"));
                                         if (cookieURL.Success)
                                         {
                                             //＊特殊
@@ -246,47 +246,47 @@ namespace nya
                                             // $EXTRACT.
                                             if (cookieURL.Groups.Count > 9)
                                             {
-                                                url = Regex.Replace(url, "$EXTRACT9", cookieURL.Groups[9].Value);
+                                                url = Regex.Replace(url, @"\$EXTRACT9", cookieURL.Groups[9].Value);
                                                 AppStatus.appLog.Append("$EXTRACT9：" + cookieURL.Groups[9].Value + "\r\n");
                                             }
                                             if (cookieURL.Groups.Count > 8)
                                             {
-                                                url = Regex.Replace(url, "$EXTRACT8", cookieURL.Groups[8].Value);
+                                                url = Regex.Replace(url, @"\$EXTRACT8", cookieURL.Groups[8].Value);
                                                 AppStatus.appLog.Append("$EXTRACT8：" + cookieURL.Groups[8].Value + "\r\n");
                                             }
                                             if (cookieURL.Groups.Count > 7)
                                             {
-                                                url = Regex.Replace(url, "$EXTRACT7", cookieURL.Groups[7].Value);
+                                                url = Regex.Replace(url, @"\$EXTRACT7", cookieURL.Groups[7].Value);
                                                 AppStatus.appLog.Append("$EXTRACT7：" + cookieURL.Groups[7].Value + "\r\n");
                                             }
                                             if (cookieURL.Groups.Count > 6)
                                             {
-                                                url = Regex.Replace(url, "$EXTRACT6", cookieURL.Groups[6].Value);
+                                                url = Regex.Replace(url, @"\$EXTRACT6", cookieURL.Groups[6].Value);
                                                 AppStatus.appLog.Append("$EXTRACT6：" + cookieURL.Groups[6].Value + "\r\n");
                                             }
                                             if (cookieURL.Groups.Count > 5)
                                             {
-                                                url = Regex.Replace(url, "$EXTRACT5", cookieURL.Groups[5].Value);
+                                                url = Regex.Replace(url, @"\$EXTRACT5", cookieURL.Groups[5].Value);
                                                 AppStatus.appLog.Append("$EXTRACT5：" + cookieURL.Groups[5].Value + "\r\n");
                                             }
                                             if (cookieURL.Groups.Count > 4)
                                             {
-                                                url = Regex.Replace(url, "$EXTRACT4", cookieURL.Groups[4].Value);
+                                                url = Regex.Replace(url, @"\$EXTRACT4", cookieURL.Groups[4].Value);
                                                 AppStatus.appLog.Append("$EXTRACT4：" + cookieURL.Groups[4].Value + "\r\n");
                                             }
                                             if (cookieURL.Groups.Count > 3)
                                             {
-                                                url = Regex.Replace(url, "$EXTRACT3", cookieURL.Groups[3].Value);
+                                                url = Regex.Replace(url, @"\$EXTRACT3", cookieURL.Groups[3].Value);
                                                 AppStatus.appLog.Append("$EXTRACT3：" + cookieURL.Groups[3].Value + "\r\n");
                                             }
                                             if (cookieURL.Groups.Count > 2)
                                             {
-                                                url = Regex.Replace(url, "$EXTRACT2", cookieURL.Groups[2].Value);
+                                                url = Regex.Replace(url, @"\$EXTRACT2", cookieURL.Groups[2].Value);
                                                 AppStatus.appLog.Append("$EXTRACT2：" + cookieURL.Groups[2].Value + "\r\n");
                                             }
                                             if (cookieURL.Groups.Count > 1)
                                             {
-                                                url = Regex.Replace(url, "$EXTRACT1?", cookieURL.Groups[1].Value);
+                                                url = Regex.Replace(url, @"\$EXTRACT1?", cookieURL.Groups[1].Value);
                                                 AppStatus.appLog.Append("$EXTRACT1：" + cookieURL.Groups[1].Value + "\r\n");
                                             }
                                         }
@@ -377,7 +377,7 @@ namespace nya
                         else req.UserAgent = http.userAgentR;
                         //リファラ＊タッチ
                         if (referer_org_url != "") req.Referer = referer_org_url;
-                        else req.Referer = Path.GetDirectoryName(html_info_org_url);
+                        else if (html_info_org_url != "") req.Referer = Path.GetDirectoryName(html_info_org_url);
                         //プロクシタッチ
                         if (AppStatus.usebProxy)
                         {
@@ -419,9 +419,9 @@ namespace nya
                                 if (!Directory.Exists(wdir)) Directory.CreateDirectory(wdir);
                                 try
                                 {
-                                    filename = wdir + "\\" + tfn;
                                     //拡張子がないと読み込めないので＊
                                     if (Path.GetExtension(tfn) == "") tfn += ".jpg";
+                                    filename = wdir + "\\" + tfn;
                                     fs = new FileStream(filename, FileMode.Create);
                                 }
                                 catch
@@ -455,7 +455,7 @@ namespace nya
                                     {
                                         // A stop request ends the read between blocks and the
                                         // bytes buffered so far are still written. A partial file
-                                        // is then treated as complete.
+                                        // is then deleted.
                                         if (threadSpotFlg)
                                         {
                                             break;
@@ -530,7 +530,7 @@ namespace nya
                                     }
                                 }
                                 AppStatus.appLog.Append("ダウンロード完了\n");
-                                auto_del_flg = false;
+                                auto_del_flg = threadSpotFlg;
                             }
                             else
                             {
@@ -549,11 +549,13 @@ namespace nya
                         {
                             if (fs != null) fs.Close();
                             fs = null;
+                            if (webResponse != null) webResponse.Close();
                             if (sr != null) sr.Close();
                             if (st != null) st.Close();
                             if (res != null) res.Close();
                             try
                             {
+                                if (auto_del_flg && filename != "" && File.Exists(filename)) File.Delete(filename);
                                 // Thumbnails are made only for a completed non-zip download.
                                 // Clearing the pool entry "thm2_"+name first drops any stale
                                 // thumbnail entry under that key.
