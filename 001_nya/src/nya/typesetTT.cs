@@ -484,25 +484,26 @@ namespace nya
                 nTotalWidth = 0;
 
                 tpos = TSlinePosTbl[line];
+                int lineEnd = (line + 1 < TSlinePosTbl.Count) ? TSlinePosTbl[line + 1] : newText.Length;
                 // A tap at or before x 0 never enters the loop and returns -1.
-                while ((nTotalWidth < xpos) && (tpos < newText.Length))
+                while ((nTotalWidth < xpos) && (tpos < lineEnd) && (tpos < newText.Length))
                 {
-                    // Widths here are looked up by the characters in text, but positions come from
-                    // newText, so the two line up only where layout dropped no characters.
-                    if ((text[tpos] >= 0x3200) && (text[tpos] < 0xfa80))
+                    // Widths here are looked up by the characters in newText, at the same
+                    // positions the line table uses.
+                    if ((newText[tpos] >= 0x3200) && (newText[tpos] < 0xfa80))
                     {
                         nTotalWidth += nWidth;
                     }
-                    else if ((text[tpos] >= 12288) && (text[tpos] <= 12543))
+                    else if ((newText[tpos] >= 12288) && (newText[tpos] <= 12543))
                     {
                         nTotalWidth += kanaWidthTbl[newText[tpos] - 12288];
                     }
-                    else if ((text[tpos] >= 32) && (text[tpos] <= 126))
+                    else if ((newText[tpos] >= 32) && (newText[tpos] <= 126))
                     {
                         nTotalWidth += alphWidthTbl[newText[tpos]];
                     }
                     else	// それ以外の英数記号
-                        nTotalWidth += (int)g.MeasureString(text[tpos].ToString(), textFont).Width;
+                        nTotalWidth += (int)g.MeasureString(newText[tpos].ToString(), textFont).Width;
                     tpos++;
                     nChar++;
                 }
