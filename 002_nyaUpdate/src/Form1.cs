@@ -80,7 +80,7 @@ namespace nyaUpdate
 				returnFlag=download(udInfoUrl,rootDir+"\\temp\\updateInfo.txt");
 				if(returnFlag==false){
 					updateThread=null;
-					this.Close();
+					formClose(this);
 					return;
 				}
 			}
@@ -126,7 +126,7 @@ namespace nyaUpdate
 			if(ver==newVer){
 				System.Windows.Forms.MessageBox.Show("更新はありません。");
 				this.updateThread = null;
-				this.Close();
+				formClose(this);
 				return;
 			}
 
@@ -281,7 +281,7 @@ namespace nyaUpdate
 								fs.Write(readLenBuf, 0, readLens);
 								readLens = 0;
 							}
-							successFlg=true;
+							successFlg=!updateThreadFlag;
 						}
 						else{
 							string lenStr=" / " + "???";
@@ -329,7 +329,7 @@ namespace nyaUpdate
 								fs.Write(readLenBuf, 0, readLens);
 								readLens = 0;
 							}
-							successFlg=true;
+							successFlg=!updateThreadFlag;
 						}
 					}
 				}
