@@ -197,7 +197,7 @@ namespace nya
 			initKeyTbl();
 			useClrKey = false;
 			clrKeyProc1 = 0; clrKeyProc2 = 0; clrKeyProc3 = 0; clrKeyProc4 = 0; clrKeyProc5 = 0;
-			// メニュー番号は Form1.13.cs setMenuItemM の番号（0,10 などは区切り線）
+			// メニュー番号は Form1.MenuItems.cs setMenuItemM の番号（0,10 などは区切り線）
 			softKeyMenu1 = new int[] { 4, 9, 0, 24, 10, 20 };
 			softKeyMenu2 = new int[] { 6, 23, 137, 0, 131, 39, 22, 10, 24, 20 };
 			softKeyMenu3 = new int[] { 4, 19, 9, 0, 7, 10, 29, 15, 11, 58, 63, 85, 12, 24, 20 };
