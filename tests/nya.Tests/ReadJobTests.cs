@@ -9,7 +9,7 @@ using Xunit;
 
 namespace nya.Tests
 {
-	// Jobs that read (issue 12), with typesetTG (6), WMTextViewX (8), http (7) and the search dialog (9).
+	// Jobs that read, with typesetTG, WMTextViewX, http and the search dialog.
 	[Collection("nya")]
 	public class ReadJobTests : IDisposable
 	{
