@@ -220,7 +220,7 @@ namespace nya.Tests
 			Helpers.waitFor(() => okiniFile().Contains(boards[1]), 10);
 			nya.run(() => Helpers.call(f, "selectTab", 1));
 			int r = nya.run(() => Enumerable.Range(0, x5.Data.Count).First(i => x5.Data[i].Title == boards[0]));
-			// 項目削除 on that row
+			// 削除 (選択項目削除 in a menu) on that row
 			Helpers.waitFor(() => nya.run(() => { f.Activate(); x5.Focus(); x5.setCursorPos(r + 1); return x5.Focused; }), 10);
 			nya.run(() => Helpers.call(f, "menuItem1_Click", null, EventArgs.Empty));
 			string[] left = nya.run(() => f.BBS.okiniiriDb.get("板").okiniPL.Cast<DB.OkiniData>().Select(o => o.board).ToArray());
