@@ -318,6 +318,11 @@ namespace nya.Tests
 			DB next = nya.run(() => new DB());
 			nya.run(() => next.historyDb.load());
 			Assert.Empty(next.historyDb.hisTbl);
+			// a thread that its board's list doesn't hold is made and linked
+			File.WriteAllText(Path.Combine(AppStatus.programDir, "history.dat"), "2\tニュース\tニュース速報+\t消えたスレ\t1699999999.dat\tnews.2ch.net/newsplus/\n", sjis);
+			DB later = nya.run(() => new DB());
+			nya.run(() => later.historyDb.load());
+			Assert.Equal("1699999999.dat", ((DB.OkiniData)later.historyDb.hisTbl[0]).topi.id);
 		}
 
 		[Fact]

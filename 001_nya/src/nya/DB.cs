@@ -996,8 +996,8 @@ namespace nya
                                             DB.TopicData topi = null;
                                             // Each entry is linked to its TopicData, which is
                                             // created if the board or thread list does not have
-                                            // it. In the new-board branch the thread is set only
-                                            // at the final assignment.
+                                            // it. A created thread is linked at the final
+                                            // assignment.
                                             Topics tps = parent.topicDB.get(add.category, add.board, add.url);
                                             if (tps != null)
                                             {
@@ -1008,7 +1008,7 @@ namespace nya
                                                 }
                                                 else
                                                 {
-                                                    add.topi = tps.add(add.filename, add.title);
+                                                    topi = tps.add(add.filename, add.title);
                                                 }
                                             }
                                             else
@@ -1083,7 +1083,7 @@ namespace nya
                                                 }
                                                 else
                                                 {
-                                                    add.topi = tps.add(add.filename, add.title);
+                                                    topi = tps.add(add.filename, add.title);
                                                 }
                                             }
                                             else
@@ -1242,8 +1242,7 @@ namespace nya
             /// <param name="n">トピ先番号</param>
             public void moveTP(int o, int n)
             {
-                // This cast to OkiniData fails, because okiniCate holds OKINIPOOL objects.
-                DB.OkiniData d = (DB.OkiniData)okiniCate[o];
+                DB.OKINIPOOL d = (DB.OKINIPOOL)okiniCate[o];
                 okiniCate.RemoveAt(o);
                 // The target is the source index plus n-1 when n >= 0, or plus n when n < 0. Past
                 // either end it wraps to the other end. Example: with 5 items, o=4, n=2 gives 5,
@@ -1796,13 +1795,12 @@ namespace nya
             {
                 try
                 {
-                    // This key is built as "1" + category + title, but entries are stored as type
-                    // + board + category. The order differs, so it matches only when the parts
-                    // happen to line up.
-                    if (okiniPLDB.ContainsKey("1" + cate.category + cate.title + cate.filename))
+                    // The key is built as add(CategoryData) stores it: "1" + board + category, with an
+                    // empty filename.
+                    if (okiniPLDB.ContainsKey("1" + cate.title + cate.category))
                     {
-                        DB.OkiniData okini = okiniPLDB["1" + cate.category + cate.title + cate.filename];
-                        okiniPLDB.Remove("1" + cate.category + cate.title + cate.filename);
+                        DB.OkiniData okini = okiniPLDB["1" + cate.title + cate.category];
+                        okiniPLDB.Remove("1" + cate.title + cate.category);
                         okiniPL.Remove(okini);
                     }
                 }
