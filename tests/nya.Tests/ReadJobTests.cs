@@ -190,6 +190,17 @@ namespace nya.Tests
 		}
 
 		[Fact]
+		public void aDatChangedBeforeItsEndIsFetchedWholeAgain()
+		{
+			string dat = thread("1700001232", post("Mi11", "ずれる前", "ずれるスレ"));
+			openThread(openBoard("ニュース", "ニュース速報", "1700001232"));
+			File.WriteAllText(dat, post("Mi11", "ずれる前の書き込みが長くなった", "ずれるスレ") + post("Mi22", "ずれた後"), sjis);
+			File.SetLastWriteTimeUtc(dat, DateTime.UtcNow.AddSeconds(2));
+			openThread(rowOf("1700001232"), () => text.Contains("ずれた後"));
+			Assert.Equal(File.ReadAllText(dat, sjis), File.ReadAllText(logOf("ニュース", "ニュース速報", "1700001232.dat"), sjis));
+		}
+
+		[Fact]
 		public void theLogReopensOffline()
 		{
 			string dat = thread("1700001241", post("Of11", "オンラインで読んだ", "オフラインスレ"));

@@ -291,6 +291,11 @@ namespace nya
                 {
                     wSL = httpProcGetQue();
                 }
+                else if (cirTopiList != null && cirTopiList.Count > 0)
+                {
+                    wSL = cirTopiList[0];
+                    cirTopiList.RemoveAt(0);
+                }
             }
 
             AppStatus.appLog.Append(jyunkaiLog.ToString());
@@ -1691,7 +1696,9 @@ namespace nya
                                                 else {
                                                     if (readYomi[0] != '<')
                                                     {
-                                                        this.getWebDataGdata.Append("<");
+                                                        this.getWebDataGdata.Append("\n");
+                                                        this.getWebDataGdataLen = 0;
+                                                        errFlag = true;
                                                     }
                                                     else
                                                     {
