@@ -214,6 +214,8 @@ namespace nya.Tests
 				dialog(new[] { 11 }, d => {
 					Helpers.get<TextBox>(d.UCSET12, "textBox12").Text = word;
 					Helpers.call(d.UCSET12, "button19_Click", null, EventArgs.Empty);
+					// the list ends above the page's buttons, so its last rows show
+					Assert.True(Helpers.get<ListView>(d.UCSET12, "listView2").Bottom <= Helpers.get<Panel>(d.UCSET12, "panel3").Top);
 				});
 				Assert.Contains(word, AppStatus.NGword);
 				Assert.Contains(word, File.ReadAllLines(Path.Combine(AppStatus.programDir, "NGword.txt")));

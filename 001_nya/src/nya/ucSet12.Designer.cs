@@ -160,8 +160,8 @@ namespace nya
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.AutoScroll = true;
             this.BackColor = System.Drawing.SystemColors.Window;
-            this.Controls.Add(this.panel3);
             this.Controls.Add(this.listView2);
+            this.Controls.Add(this.panel3);
             this.Name = "ucSet12";
             this.Size = new System.Drawing.Size(480, 725);
             this.panel3.ResumeLayout(false);
