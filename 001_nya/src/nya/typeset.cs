@@ -49,6 +49,7 @@ namespace nya
 
 
                     tsdata = new TypesetData();
+                    tsdata.topi = Form1.mainForm.BBS.topicDB.get(Category, Board, "").get(Category, Board, ID);
 
 				    // The entry is stored before it is loaded, so a later lookup by the same key
 				    // finds it even when loading fails.
