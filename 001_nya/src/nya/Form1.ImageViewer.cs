@@ -194,7 +194,8 @@ namespace nya
     				  }
     				  catch
     				  {
-	    				  OpenNETCF.Drawing.Imaging.IBitmapImage ibmpImg = WMimage.CreateThumbnail(fs, 1000, 1000);
+	    				  ms.Position = 0;
+	    				  OpenNETCF.Drawing.Imaging.IBitmapImage ibmpImg = WMimage.CreateThumbnail(ms, 1000, 1000);
 	    				  Picture = OpenNETCF.Drawing.Imaging.ImageUtils.IBitmapImageToBitmap(ibmpImg);
 							  //
 							  imgsize_ox = Picture.Width;
