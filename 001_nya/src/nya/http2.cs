@@ -1694,18 +1694,11 @@ namespace nya
                                                     sc2 = sc3;
                                                 }
                                                 else {
-                                                    if (readYomi[0] != '<')
-                                                    {
-                                                        this.getWebDataGdata.Append("\n");
-                                                        this.getWebDataGdataLen = 0;
-                                                        errFlag = true;
-                                                    }
-                                                    else
-                                                    {
-                                                        this.getWebDataGdata.Append("\n");
-                                                        this.getWebDataGdataLen = 0;
-                                                        errFlag = true;
-                                                    }
+                                                    // Any other first byte, a stray character or the '<' of an error page, means the log
+                                                    // no longer lines up with the dat: "\n" makes the caller fetch the dat whole again.
+                                                    this.getWebDataGdata.Append("\n");
+                                                    this.getWebDataGdataLen = 0;
+                                                    errFlag = true;
                                                 }
                                             }
                                         }
